@@ -471,6 +471,23 @@ public partial class GroundController : MonoBehaviour {
 	////////////////////////////////////////CUSTOM METHODS/////////////////////////////////////////////
 
 #region "Awake callbacks"
+	void Awake ()
+	{
+		instance = this;
+	}
+
+	public void stopAllAnimations()
+	{
+		// The players' animations are set by match play; until then they are unset.
+		foreach (Animation anim in new Animation[] { BatsmanAnim, RunnerAnim, BowlerAnim, WicketKeeperAnim, Fielder10Anim, MainUmpireAnim })
+		{
+			if (anim != null)
+			{
+				anim.Stop();
+			}
+		}
+	}
+
 	public void SetEndlessMode(){
 		// Resetting the wicket count before setting the limit starts endless mode with no wickets
 		// already counted against the new limit.

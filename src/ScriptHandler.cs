@@ -405,6 +405,7 @@ public class ScriptHandler : MonoBehaviour
 		CONTROLLER.canPressBackBtn = true;
 		CONTROLLER.CurrentPage = "mainmenupage";
 		this.UpdateContestView();
+		base.StartCoroutine("UpdateContest");
 		// No saved gender means first use, so the gender popup is shown.
 		if (!ObscuredPrefs.HasKey("selectedGender"))
 		{

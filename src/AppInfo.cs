@@ -1,0 +1,4 @@
+public class AppInfo
+{
+	public static int VersionCode = 1;
+}
