@@ -129,11 +129,7 @@ public static partial class Scenes
 		page.lockDesc.transform.parent = page.lockPage.transform;
 		Button(page.lockPage, "CloseLock", page, "CloseLockPage");
 
-		// The download popups: the quality, then the progress.
-		Label(sh.downloadPopUp, "DownloadText", "Download the player outfits to dress your player. HD looks sharper, SD is smaller.");
-		Button(sh.downloadPopUp, "HD", sh, "DownloadHD");
-		Button(sh.downloadPopUp, "SD", sh, "DownloadSD");
-		Button(sh.downloadPopUp, "CloseDownload", sh, "HideDownloadPopUp");
+		// The download's progress popup (the quality popup's buttons are the main menu's popups').
 		sh.dP.transform.parent = sh.downloadProgressPopUp.transform;
 		sh.dP.descLabel.gameObject.name = "DownloadDesc";
 		sh.dP.bar.gameObject.name = "DownloadBar";
@@ -141,9 +137,9 @@ public static partial class Scenes
 
 		// The store prefab and the sub-menu that buys the offer's pieces.
 		Object.DestroyImmediate(sh.csGO);
-		sh.csGO = Prefab("CustomisationStore");
+		sh.csGO = ActiveTemplate(new GameObject("CustomisationStore"));
 		CustomisationStore store = sh.csGO.AddComponent<CustomisationStore>();
-		GameObject sub = Prefab("SubBuyMenu");
+		GameObject sub = ActiveTemplate(new GameObject("SubBuyMenu"));
 		SubBuyMenu buy = sub.AddComponent<SubBuyMenu>();
 		store.subBuyMenuPrefab = sub;
 		Fill(store);

@@ -36,10 +36,10 @@ public static partial class Scenes
 		GameObject menu = sh.mainMenu.gameObject;
 
 		// The pages that the menu's buttons add open as pages, shown.
-		ActiveTemplate(sh.AboutPrefab);
-		ActiveTemplate(sh.HelpPrefab);
-		ActiveTemplate(sh.RateReviewPrefab);
-		ActiveTemplate(sh.StorePrefab);
+		Label(ActiveTemplate(sh.AboutPrefab), "AboutTitle", "ABOUT");
+		Label(ActiveTemplate(sh.HelpPrefab), "HelpTitle", "HELP");
+		Label(ActiveTemplate(sh.RateReviewPrefab), "RateAndReviewTitle", "RATE AND SHARE");
+		Label(ActiveTemplate(sh.StorePrefab), "StoreTitle", "STORE");
 		ActiveTemplate(sh.SettingsPrefab);
 		Button(menu, "Exit", sh, "ShowGameExitPopup");
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -17,11 +18,34 @@ public class Player
 	public Player(string serverUrl, string dataPath)
 	{
 		Engine.Reset();
+		ResetStatics();
 		Application.persistentDataPath = dataPath;
 		Scenes.ServerUrl = serverUrl;
 		Scenes.Register();
 		Application.LoadLevelAsync("Splash");
 		Wait(2f);
+	}
+
+	/// <summary>
+	/// A fresh process: the game's static fields go back to their first values.
+	/// </summary>
+	static void ResetStatics()
+	{
+		foreach (Type t in typeof(ScriptHandler).Assembly.GetTypes())
+		{
+			if (t.IsGenericTypeDefinition || t.Name.Contains('<'))
+			{
+				continue;
+			}
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!f.IsLiteral && !f.IsInitOnly)
+				{
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				}
+			}
+			t.TypeInitializer?.Invoke(null, null);
+		}
 	}
 
 	public static GameObject FindActive(string name, Func<GameObject, bool> fits = null)

@@ -84,9 +84,7 @@ public class CustomisationStore : MonoBehaviour
 	public void OpenSubBuyMenu()
 	{
 		CONTROLLER.CurrentPage = "subbuymenupage";
-		GameObject go = NGUITools.AddChild(gameObject, subBuyMenuPrefab);
-		NGUITools.SetActive(go, true);
-		subBuyMenu = go.GetComponent<SubBuyMenu>();
+		subBuyMenu = NGUITools.AddChild(gameObject, subBuyMenuPrefab).GetComponent<SubBuyMenu>();
 		subBuyMenu.SetValuesForSubBuy(ItemName(), Count(), CustomStore.storePrice, CustomStore.storeCat + "_" + CustomStore.storeItem, Icon());
 	}
 
