@@ -26,26 +26,51 @@ public class Player
 		Wait(2f);
 	}
 
+	static Dictionary<FieldInfo, object> firstValues;
+
 	/// <summary>
-	/// A fresh process: the game's static fields go back to their first values.
+	/// A fresh process: the game's static fields go back to the values they had at the first start
+	/// (arrays and lists as copies, so that a change to one doesn't reach the next start).
 	/// </summary>
 	static void ResetStatics()
 	{
-		foreach (Type t in typeof(ScriptHandler).Assembly.GetTypes())
+		bool first = firstValues == null;
+		if (first)
 		{
-			if (t.IsGenericTypeDefinition || t.Name.Contains('<'))
+			firstValues = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(ScriptHandler).Assembly.GetTypes())
 			{
-				continue;
-			}
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			{
-				if (!f.IsLiteral && !f.IsInitOnly)
+				if (t.IsGenericTypeDefinition || t.Name.Contains('<'))
 				{
-					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+					continue;
+				}
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!f.IsLiteral && !f.IsInitOnly)
+					{
+						firstValues[f] = Copy(f.GetValue(null));
+					}
 				}
 			}
-			t.TypeInitializer?.Invoke(null, null);
+			return;
 		}
+		foreach (KeyValuePair<FieldInfo, object> kv in firstValues)
+		{
+			kv.Key.SetValue(null, Copy(kv.Value));
+		}
+	}
+
+	static object Copy(object value)
+	{
+		if (value is Array array)
+		{
+			return array.Clone();
+		}
+		if (value is System.Collections.IList list && value.GetType().IsGenericType)
+		{
+			return Activator.CreateInstance(value.GetType(), list);
+		}
+		return value;
 	}
 
 	public static GameObject FindActive(string name, Func<GameObject, bool> fits = null)

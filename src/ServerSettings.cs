@@ -5,16 +5,14 @@ using UnityEngine;
 
 /// <summary>
 /// Reads the server's status at start into AppUpdate and ServerStatus (maintenance, the latest
-/// version, the ad types and flags, the in-house and ground ads), then fetches the ads' images.
-/// _IsAdFetched is set once all of it came; statusChecked once the reading is over, whether the
-/// server answered or not.
+/// version, the ad types and flags, the in-house and ground ads), then fetches the ads' images;
+/// _IsAdFetched is set once all of it came.
 /// </summary>
 public class ServerSettings : MonoBehaviour
 {
 	public static ServerSettings Instance;
 
 	public bool _IsAdFetched = false;
-	public bool statusChecked = false;
 
 	void Awake()
 	{
@@ -31,7 +29,6 @@ public class ServerSettings : MonoBehaviour
 		yield return www;
 		if (!string.IsNullOrEmpty(www.error))
 		{
-			statusChecked = true;
 			yield break;
 		}
 		JSONNode node = JSONNode.Parse(www.text);
@@ -81,7 +78,6 @@ public class ServerSettings : MonoBehaviour
 			}
 		}
 		_IsAdFetched = fetched;
-		statusChecked = true;
 	}
 
 	List<InHouseAds> Ads(JSONNode list)

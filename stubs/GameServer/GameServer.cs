@@ -38,7 +38,7 @@
 //        the male and female icons)
 //   GET  /assets/nameindex.json              {"index":{"fm":{"0":"Face 1",..},"hm":{"0":"Hair 1",..},..}}
 //   GET  /assets/HD/NAME.png, /assets/SD/NAME.png, /assets/icons/NAME.png    blank images
-//   POST /mp/connect id name                 {"session"} or {"error":"duplicate"} (already connected)
+//   POST /mp/connect id                      {"session"} or {"error":"duplicate"} (already connected)
 //   POST /mp/join session type overs code    type "random" (joins an open room of those overs, else
 //        opens one), "create" (a private room with a new code), "private" (the room of that code):
 //        the room, as /mp/room, or {"error":"room not found"}
