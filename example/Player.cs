@@ -118,10 +118,24 @@ public class Player
 		}
 		else
 		{
-			go.SendMessage(method, arg);
+			go.SendMessage(method, Argument(go, method, arg));
 		}
 		Wait(1f);
 		return true;
+	}
+
+	/// <summary>The typed text as the method's parameter takes it (native code sends numbers too).</summary>
+	static object Argument(GameObject go, string method, string arg)
+	{
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (m != null && m.GetParameters().Length == 1)
+			{
+				return Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
+			}
+		}
+		return arg;
 	}
 
 	public void Wait(float seconds)

@@ -78,8 +78,13 @@ public class GameModel : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Clears the match for a new round, with time running again (a restart comes from the pause
+	/// menu too).
+	/// </summary>
 	public void ReStartGame()
 	{
+		Time.timeScale = 1f;
 		CONTROLLER.currentMatchScores = 0;
 		CONTROLLER.currentMatchBalls = 0;
 		CONTROLLER.currentMatchWickets = 0;
@@ -98,13 +103,12 @@ public class GameModel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Clears the match and goes back to the main menu, with time running again.
+	/// Clears the match and goes back to the main menu.
 	/// </summary>
 	public IEnumerator GameQuitted()
 	{
 		ReStartGame();
 		UserProfile.ExtraWicketCount = 0;
-		Time.timeScale = 1f;
 		yield return null;
 		Application.LoadLevelAsync("MainMenu");
 	}

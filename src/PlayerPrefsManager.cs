@@ -29,7 +29,6 @@ public class PlayerPrefsManager
 		UserProfile.Coins = PlayerPrefs.GetInt("Coins", 0);
 		UserProfile.SpentCoins = PlayerPrefs.GetInt("SpentCoins", 0);
 		UserProfile.EarnedCoins = PlayerPrefs.GetInt("EarnedCoins", 0);
-		UserProfile.MultiplayerMatchCountInThisSession = PlayerPrefs.GetInt("MultiplayerCount", 0);
 		LoadEndlessModeScore();
 	}
 

@@ -85,7 +85,6 @@ public class ServerManager : MonoBehaviour
 		}
 		else
 		{
-			GroundScriptHandler.Instance.HideLoadingScreen();
 			GroundScriptHandler.Instance.ShowServerDisconnectedPopup();
 		}
 	}
@@ -215,18 +214,18 @@ public class ServerManager : MonoBehaviour
 		if (session == string.Empty)
 		{
 			yield return StartCoroutine(OpenSession());
-			if (session == string.Empty)
-			{
-				yield break;
-			}
 		}
-		WWWForm form = SessionForm();
-		form.AddField("room", matchRoom);
-		WWW www = Post("rematch", form);
-		yield return www;
-		room = Answer(www);
+		if (session != string.Empty)
+		{
+			WWWForm form = SessionForm();
+			form.AddField("room", matchRoom);
+			WWW www = Post("rematch", form);
+			yield return www;
+			room = Answer(www);
+		}
 		if (room == null)
 		{
+			GroundScriptHandler.Instance.HideLoadingScreen();
 			yield break;
 		}
 		Multiplayer.roomType = 2;

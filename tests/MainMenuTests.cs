@@ -86,9 +86,11 @@ public class MainMenuTests
 		{
 			g.Player.Tap(page);
 		}
-		Assert.True(Sh.UiRoot.GetComponentsInChildren<RateAndReview>().Length == 1 && Sh.UiRoot.GetComponentsInChildren<About>().Length == 1
-			&& Sh.UiRoot.GetComponentsInChildren<Settings>().Length == 1 && Sh.UiRoot.GetComponentsInChildren<Help>().Length == 1
-			&& Sh.UiRoot.GetComponentsInChildren<Store>().Length == 1);
+		Assert.Single(Sh.UiRoot.GetComponentsInChildren<RateAndReview>());
+		Assert.Single(Sh.UiRoot.GetComponentsInChildren<About>());
+		Assert.Single(Sh.UiRoot.GetComponentsInChildren<Settings>());
+		Assert.Single(Sh.UiRoot.GetComponentsInChildren<Help>());
+		Assert.Single(Sh.UiRoot.GetComponentsInChildren<Store>());
 
 		g.Player.Tap("HowTo");
 		Assert.Equal("HowTo", CONTROLLER.CurrentPage);
@@ -116,10 +118,19 @@ public class MainMenuTests
 		Assert.Contains("OpenURL: " + g.Server.baseUrl + "update", Engine.Log);
 	}
 
+	/// <summary>Back to the menu from the missions page, once the server's ads have come.</summary>
+	static void MenuAgain(TestGame g)
+	{
+		UserProfile.PlayerName = "Ann";
+		g.Player.Tap("MissionsMode");
+		g.Player.Tap("MissionsBack");
+	}
+
 	[Fact]
 	public void InHouseBannersShowTheServersAdsAndOpenTheirLinks()
 	{
 		using TestGame g = TestGame.Start();
+		MenuAgain(g);
 		Assert.True(Sh.LandingPageAdBannerTexture_01.gameObject.activeInHierarchy);
 		Assert.Same(ServerStatus.InHouseAds[1].IMAGE, Sh.LandingPageAdBannerTexture_02.mainTexture);
 		Assert.NotNull(Sh.LandingPageAdBannerTexture_02.mainTexture);
@@ -137,6 +148,7 @@ public class MainMenuTests
 	public void ToggleMainMenuAdsFollowsTheAdTypes()
 	{
 		using TestGame g = TestGame.Start(o => o.menuAdTypes = new string[] { "2", "1" });
+		MenuAgain(g);
 		Assert.True(Sh.LandingPageAdBannerGrGO_01.gameObject.activeInHierarchy);
 		Assert.True(Sh.LandingPageAdBannerFb_02.gameObject.activeInHierarchy);
 		Assert.False(Sh.LandingPageAdBannerTexture_01.gameObject.activeSelf);
@@ -147,7 +159,7 @@ public class MainMenuTests
 		NetworkManager.Instance.IsNetworkConnected = false;
 		Sh.ToggleMainMenuAds();
 		Assert.True(Sh.LandingPageAdBannerTexture_01.gameObject.activeSelf && Sh.LandingPageAdBannerTexture_02.gameObject.activeSelf);
-		Assert.False(Sh.LandingPageAdBannerGrGO_01.gameObject.activeSelf);
+		Assert.False(Sh.LandingPageAdBannerFb_02.gameObject.activeSelf);
 
 		// Ads removed: the built-in art, no ad objects.
 		UserProfile.is_ads_removed = true;

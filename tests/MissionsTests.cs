@@ -20,9 +20,11 @@ public class MissionsTests
 		return ScriptHandler.Instance.missionsMode.missionTable.GetComponent<MMMissionBlocks>().mmBtn[n - 1];
 	}
 
+	/// <summary>Stars saved for a level, as a played mission leaves them.</summary>
 	static void Stars(int cat, int level, int stars)
 	{
 		MissionClass.mCatDat[cat].mRawDat[level - 1].starsPerMission = stars;
+		PlayerPrefsManager.SaveMissionBlock();
 	}
 
 	[Fact]

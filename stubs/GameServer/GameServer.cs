@@ -45,7 +45,7 @@
 //   POST /mp/room session                    {"room","code","type","overs","host","state","players":[{"id","name"}]}
 //        state "waiting" or "abandoned" (the host left a private room)
 //   POST /mp/leave session                   {"status":"ok"}
-//   POST /mp/rematch session                 the room's rematch room (the first asker opens it,
+//   POST /mp/rematch session [room]          the room's (or the finished room's of that id) rematch room (the first asker opens it,
 //        the others join): the room, as /mp/room
 //   POST /mp/disconnect session              leaves the room, ends the session: {"status":"ok"}
 using System;
@@ -127,6 +127,7 @@ public class GameServer
 	public string baseUrl;
 	public Dictionary<int, Player> players = new Dictionary<int, Player>();
 	public List<Room> rooms = new List<Room>();
+	public Dictionary<int, Room> finishedRooms = new Dictionary<int, Room>(); // by id, for a rematch
 	public Dictionary<string, Session> sessions = new Dictionary<string, Session>();
 	public DateTime offerStart; // the offer's time counts from the server's creation
 
@@ -721,7 +722,10 @@ public class GameServer
 		if (r.type == "private" && r.hostId == s.player.id)
 			r.abandoned = true;
 		if (r.players.Count == 0)
+		{
 			rooms.Remove(r);
+			finishedRooms[r.id] = r;
+		}
 		s.room = null;
 	}
 
@@ -740,6 +744,8 @@ public class GameServer
 		if (s == null)
 			return Error("not connected");
 		Room old = s.room;
+		if (old == null && f.ContainsKey("room"))
+			old = rooms.Find(r => r.id.ToString() == f["room"]) ?? finishedRooms.GetValueOrDefault(int.Parse(f["room"]));
 		if (old == null)
 			return Error("no room");
 		if (old.rematch == null)
