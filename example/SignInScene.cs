@@ -16,6 +16,7 @@ public static partial class Scenes
 		Label(sh.OnlineSyncingPrefab, "SignInTitle", "SIGN IN");
 		Button(sh.OnlineSyncingPrefab, "Sync", dialog, "Sync");
 		Button(sh.OnlineSyncingPrefab, "Later", dialog, "Later");
+		Label(sh.SettingsPrefab, "SettingsTitle", "SETTINGS");
 		Button(sh.SettingsPrefab, "LogOut", sh.SettingsPrefab.GetComponent<Settings>(), "LogOut");
 	}
 }

@@ -46,6 +46,10 @@ public class GameModel : MonoBehaviour
 	{
 		ScoreStr = CONTROLLER.currentMatchScores + "/" + CONTROLLER.currentMatchWickets;
 		OversStr = (CONTROLLER.currentMatchBalls / 6) + "." + (CONTROLLER.currentMatchBalls % 6);
+		if (ContestController.instance.isPlayingContest)
+		{
+			ContestController.instance.currentMatchScore = CONTROLLER.currentMatchScores;
+		}
 		Scoreboard.instance.UpdateScoreCard();
 	}
 
