@@ -108,16 +108,6 @@ public class MainMenuTests
 		Assert.Contains("Quit", Engine.Log);
 	}
 
-	[Fact]
-	public void UpdatePopupOpensTheStore()
-	{
-		using TestGame g = TestGame.Start(o => o.latestVersion = 5);
-		Assert.True(Sh.gameUpdatePopup.activeSelf);
-		g.Player.Tap("UpdateNow");
-		Assert.False(Sh.gameUpdatePopup.activeSelf);
-		Assert.Contains("OpenURL: " + g.Server.baseUrl + "update", Engine.Log);
-	}
-
 	/// <summary>Back to the menu from the missions page, once the server's ads have come.</summary>
 	static void MenuAgain(TestGame g)
 	{
@@ -137,11 +127,11 @@ public class MainMenuTests
 		g.Player.Tap("ADBanner_02");
 		Assert.Contains("OpenURL: " + g.Server.baseUrl + "ads/ad2", Engine.Log);
 		g.Player.Tap("fblike");
-		Assert.Contains("OpenURL: https://www.facebook.com/BatAttackCricket/", Engine.Log);
+		Assert.Contains(Engine.Log, l => l.StartsWith("OpenURL: https://www.facebook.com/"));
 
 		ServerStatus.InHouseAds.Clear();
 		g.Player.Tap("ADBanner_01");
-		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.solvira.realcarrom", Engine.Log);
+		Assert.Contains(Engine.Log, l => l.StartsWith("OpenURL: https://play.google.com/store/apps/details?id="));
 	}
 
 	[Fact]

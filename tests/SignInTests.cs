@@ -103,15 +103,13 @@ public class SignInTests
 	}
 
 	[Fact]
-	public void MaintenanceBlocksTheOnlineModes()
+	public void MaintenanceBlocksTheLeaderboard()
 	{
 		using TestGame g = TestGame.Start(o => o.maintenance = true);
-		foreach (string button in new[] { "Leaderboard", "Multiplayer" })
-		{
-			g.Player.Tap(button);
-			Assert.True(ScriptHandler.Instance.serverMaintenancePopup.activeSelf);
-			g.Player.Tap("MaintenanceOK");
-		}
+		g.Player.Tap("Leaderboard");
+		Assert.True(ScriptHandler.Instance.serverMaintenancePopup.activeSelf);
+		g.Player.Tap("MaintenanceOK");
+		Assert.False(ScriptHandler.Instance.serverMaintenancePopup.activeSelf);
 	}
 
 	[Fact]

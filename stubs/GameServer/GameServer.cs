@@ -72,6 +72,7 @@ public class GameServer
 		public string[] menuAdTypes = new string[] { "0", "0" };
 		public string[] groundAdTypes = new string[] { "0", "0", "0" };
 		public bool menuAds = true;
+		public bool contestAds = false; // the contest's own banner and interstitial
 		public int contestState = 1;
 		public DateTime contestStart = DateTime.Today.AddDays(-3);
 		public DateTime contestEnd = DateTime.Today.AddDays(4);
@@ -552,8 +553,8 @@ public class GameServer
 			["menuadtypes"] = menuTypes,
 			["groundadtypes"] = groundTypes,
 			["endlessbanner"] = 0,
-			["contestbanner"] = 0,
-			["contestfullscreen"] = 0,
+			["contestbanner"] = options.contestAds ? 1 : 0,
+			["contestfullscreen"] = options.contestAds ? 1 : 0,
 			["inhouseads"] = new JsonArray(Ad(1), Ad(2)),
 			["groundads"] = new JsonArray(Ad(3))
 		};

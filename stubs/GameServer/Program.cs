@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: the command that starts them (see GameServer.cs for the routes).
 //
 //   GameServer [PORT] [--port N] [--maintenance] [--latest-version N] [--min-version N]
-//              [--update-url URL] [--ad-types T,T] [--ground-ad-types T,T,T] [--no-menu-ads]
+//              [--update-url URL] [--ad-types T,T] [--ground-ad-types T,T,T] [--no-menu-ads] [--contest-ads]
 //              [--contest-state N] [--contest-start yyyy-MM-dd] [--contest-end yyyy-MM-dd]
 //              [--offer CAT_N:PRICE] [--offer-seconds N]
 //
@@ -30,6 +30,7 @@ public static class Program
 				case "--ad-types": o.menuAdTypes = args[++i].Split(','); break;
 				case "--ground-ad-types": o.groundAdTypes = args[++i].Split(','); break;
 				case "--no-menu-ads": o.menuAds = false; break;
+				case "--contest-ads": o.contestAds = true; break;
 				case "--contest-state": o.contestState = int.Parse(args[++i]); break;
 				case "--contest-start": o.contestStart = Date(args[++i]); break;
 				case "--contest-end": o.contestEnd = Date(args[++i]); break;
