@@ -11,7 +11,7 @@ using UnityEngine;
 /// </summary>
 public class Player
 {
-	public const float Step = 0.05f;
+	public const float Step = 1f / 30f;
 	int shownLog = 0;
 
 	/// <summary>Registers the scenes and starts the game at the start scene.</summary>

@@ -37,6 +37,7 @@ public class CustomisationStore : MonoBehaviour
 	IEnumerator Start()
 	{
 		ScriptHandler.Instance.ShowLoadingScreen();
+		yield return StartCoroutine(PHPManager.Instance.GetUnlocks());
 		yield return StartCoroutine(PHPManager.Instance.GetStoreList());
 		ScriptHandler.Instance.HideLoadingScreen();
 		if (PHPManager.Instance.lastError != string.Empty)
