@@ -23,7 +23,7 @@ public class Player
 		Scenes.ServerUrl = serverUrl;
 		Scenes.Register();
 		Application.LoadLevelAsync("Splash");
-		Wait(2f);
+		Wait(5f);
 	}
 
 	static Dictionary<FieldInfo, object> firstValues;

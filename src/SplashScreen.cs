@@ -1,15 +1,24 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The start scene's script: loads the saved profile, settings and outfit, then the main menu.
+/// The start scene's script: loads the saved profile, settings and outfit, shows the splash while
+/// the server's status and ads come (a few seconds at most), then loads the main menu.
 /// </summary>
 public class SplashScreen : MonoBehaviour
 {
-	void Start()
+	public float maxWait = 3f;
+
+	IEnumerator Start()
 	{
 		PlayerPrefsManager.LoadUserProfile();
 		PlayerPrefsManager.LoadSettings();
 		PlayerPrefsManager.LoadCustomisedContent();
+		float end = Time.realtimeSinceStartup + maxWait;
+		while (!ServerSettings.Instance._IsAdFetched && Time.realtimeSinceStartup < end)
+		{
+			yield return null;
+		}
 		Application.LoadLevelAsync("MainMenu");
 	}
 }
