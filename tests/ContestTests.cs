@@ -15,9 +15,9 @@ public class ContestTests
 		get { return ContestController.instance; }
 	}
 
-	static TestGame SignedIn()
+	static TestGame SignedIn(System.Action<GameServer.Options> options = null)
 	{
-		TestGame g = TestGame.Start();
+		TestGame g = TestGame.Start(options);
 		g.Player.Tap("GenderOK");
 		g.Player.Type("Name", "Ann");
 		g.Player.Type("Email", "ann@example.org");
@@ -127,9 +127,8 @@ public class ContestTests
 	[Fact]
 	public void ContestModePlaysAContestWithItsAdsWhileItRunsAndShowsTheMessageOtherwise()
 	{
-		using TestGame g = SignedIn();
+		using TestGame g = SignedIn(o => o.contestAds = true);
 		ServerPlayer(g, "Ann").contestScores[DateTime.Today.AddDays(-1)] = 70;
-		ServerStatus.ContestFullScreen = true;
 		Assert.Single(Engine.Log, l => l.StartsWith("BannerView: loaded"));
 		g.Player.Tap("Contest_Mode");
 		Assert.Equal("Ground_M", Application.loadedLevelName);
