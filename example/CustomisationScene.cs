@@ -136,7 +136,6 @@ public static partial class Scenes
 		sh.dP.bar.width = 0;
 
 		// The store prefab and the sub-menu that buys the offer's pieces.
-		Object.DestroyImmediate(sh.csGO);
 		sh.csGO = ActiveTemplate(new GameObject("CustomisationStore"));
 		CustomisationStore store = sh.csGO.AddComponent<CustomisationStore>();
 		GameObject sub = ActiveTemplate(new GameObject("SubBuyMenu"));

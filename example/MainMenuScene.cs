@@ -35,11 +35,7 @@ public static partial class Scenes
 	{
 		GameObject menu = sh.mainMenu.gameObject;
 
-		// The pages that the menu's buttons add open as pages, shown; none is open at start.
-		foreach (Component open in new Component[] { sh.aboutScript, sh.helpScript, sh.randRScript, sh.storeScript, sh.settingScript })
-		{
-			Object.DestroyImmediate(open.gameObject);
-		}
+		// The pages that the menu's buttons add open as pages, shown.
 		Label(ActiveTemplate(sh.AboutPrefab), "AboutTitle", "ABOUT");
 		Label(ActiveTemplate(sh.HelpPrefab), "HelpTitle", "HELP");
 		Label(ActiveTemplate(sh.RateReviewPrefab), "RateAndReviewTitle", "RATE AND SHARE");

@@ -87,13 +87,19 @@ public static partial class Scenes
 	/// <summary>
 	/// Gives every public reference field that is still unset a fresh child object of the field's
 	/// type, named after the field, as the scene file would hold it; the new components are filled
-	/// the same way. Arrays, lists and prefabs are set by hand.
+	/// the same way. Arrays, lists and prefabs are set by hand; fields that the scene leaves empty
+	/// are named in leaveUnset.
 	/// </summary>
-	public static void Fill(Component c, int depth = 3)
+	public static void Fill(Component c, params string[] leaveUnset)
+	{
+		Fill(c, 3, leaveUnset);
+	}
+
+	static void Fill(Component c, int depth, string[] leaveUnset)
 	{
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
-			if (f.GetValue(c) is UnityEngine.Object o && o != null)
+			if ((f.GetValue(c) is UnityEngine.Object o && o != null) || Array.IndexOf(leaveUnset, f.Name) >= 0)
 			{
 				continue;
 			}
@@ -108,7 +114,7 @@ public static partial class Scenes
 				f.SetValue(c, added);
 				if (depth > 1 && added is MonoBehaviour)
 				{
-					Fill(added, depth - 1);
+					Fill(added, depth - 1, new string[0]);
 				}
 			}
 		}
@@ -149,7 +155,6 @@ public static partial class Scenes
 		Root("GoogleMobileAnalytics").AddComponent<GoogleMobileAnalytics>();
 		Root("Missions").AddComponent<Missions>();
 		Root("FrustrationSystem").AddComponent<FrustrationSystem>();
-		BuildPersistent();
 		Root("Splash").AddComponent<SplashScreen>();
 	}
 
@@ -158,16 +163,6 @@ public static partial class Scenes
 		GameObject uiRoot = Root("UI Root");
 		ScriptHandler sh = uiRoot.AddComponent<ScriptHandler>();
 		sh.UiRoot = uiRoot;
-		Fill(sh);
-		sh.loadingScreen.SetActive(false);
-		foreach (GameObject popup in new GameObject[] { sh.noInternetPopup, sh.noPlayersFoundPopup, sh.randomDropHowTo,
-			sh.roomNotFoundError, sh.gameAbandonedPopup, sh.noCoinsPopup, sh.duplicatePlayerPopup, sh.serverDisconnectedPopup,
-			sh.disableOnlineSyncPopup, sh.disableOnlineSyncFailed, sh.infoPopUp, sh.leaguePopUp, sh.signInWarningPopUp,
-			sh.downloadPopUp, sh.downloadProgressPopUp, sh.serverMaintenancePopup, sh.gameUpdatePopup, sh.gameExitPopup,
-			sh.EarnFreeCoinsPopup, sh.EarnFreeCoins, sh.EarnFreeCoinsDisabled })
-		{
-			popup.SetActive(false);
-		}
 		// Pages that the main menu's buttons add.
 		sh.AboutPrefab = Prefab("AboutPage");
 		sh.AboutPrefab.AddComponent<About>();
@@ -179,6 +174,18 @@ public static partial class Scenes
 		sh.StorePrefab.AddComponent<Store>();
 		sh.SettingsPrefab = Prefab("SettingsPage");
 		sh.SettingsPrefab.AddComponent<Settings>();
+		// The pages' scripts are set when a page opens; the sign-in and store prefabs are built below.
+		Fill(sh, "aboutScript", "helpScript", "randRScript", "storeScript", "settingScript", "OnlineSyncingPrefab",
+			"csGO", "custiomisationStoreGO");
+		sh.loadingScreen.SetActive(false);
+		foreach (GameObject popup in new GameObject[] { sh.noInternetPopup, sh.noPlayersFoundPopup, sh.randomDropHowTo,
+			sh.roomNotFoundError, sh.gameAbandonedPopup, sh.noCoinsPopup, sh.duplicatePlayerPopup, sh.serverDisconnectedPopup,
+			sh.disableOnlineSyncPopup, sh.disableOnlineSyncFailed, sh.infoPopUp, sh.leaguePopUp, sh.signInWarningPopUp,
+			sh.downloadPopUp, sh.downloadProgressPopUp, sh.serverMaintenancePopup, sh.gameUpdatePopup, sh.gameExitPopup,
+			sh.EarnFreeCoinsPopup, sh.EarnFreeCoins, sh.EarnFreeCoinsDisabled })
+		{
+			popup.SetActive(false);
+		}
 		// The main menu's own buttons all go to ScriptHandler.ButtonClicked, which reads the name.
 		GameObject menu = sh.mainMenu.gameObject;
 		foreach (string name in new string[] { "MissionsMode", "Multiplayer", "EndlessMode", "Leaderboard", "Store",
@@ -208,7 +215,6 @@ public static partial class Scenes
 	}
 
 	// The areas' parts, each in its own file.
-	static partial void BuildPersistent();
 	static partial void BuildMainMenuPopups(ScriptHandler sh);
 	static partial void BuildSignIn(ScriptHandler sh);
 	static partial void BuildMissionsPage(ScriptHandler sh);
