@@ -69,9 +69,14 @@ public class PHPManager : MonoBehaviour
 
 	WWWForm ProfileForm()
 	{
-		WWWForm form = PlayerForm();
-		form.AddField("name", UserProfile.PlayerName);
-		form.AddField("email", string.Empty + UserProfile.PlayerEmailId);
+		return AddProfile(PlayerForm(), UserProfile.PlayerName, string.Empty + UserProfile.PlayerEmailId);
+	}
+
+	/// <summary>The name and e-mail given, and this device's coins and top score.</summary>
+	WWWForm AddProfile(WWWForm form, string name, string email)
+	{
+		form.AddField("name", name);
+		form.AddField("email", email);
 		form.AddField("coins", UserProfile.Coins);
 		form.AddField("spentcoins", UserProfile.SpentCoins);
 		form.AddField("earnedcoins", UserProfile.EarnedCoins);
@@ -87,14 +92,7 @@ public class PHPManager : MonoBehaviour
 	/// </summary>
 	public IEnumerator SignIn(string name, string email)
 	{
-		WWWForm form = new WWWForm();
-		form.AddField("name", name);
-		form.AddField("email", email);
-		form.AddField("coins", UserProfile.Coins);
-		form.AddField("spentcoins", UserProfile.SpentCoins);
-		form.AddField("earnedcoins", UserProfile.EarnedCoins);
-		form.AddField("topscore", UserProfile.EndlessModeTopScore);
-		WWW www = new WWW(serverURL + "signin", form);
+		WWW www = new WWW(serverURL + "signin", AddProfile(new WWWForm(), name, email));
 		yield return www;
 		JSONNode node = Answer(www);
 		if (node == null)
