@@ -88,6 +88,9 @@ public static partial class Scenes
 
 		BuildGroundGameOver(ground, light, sb);
 
+		// The match play's stand-in: a ball's result comes by send.
+		Child<MatchPlay>(ground, "MatchPlay");
+
 		Countdown countdown = Child<Countdown>(ground, "Countdown");
 		countdown.countdownHolder = Child(countdown.gameObject, "CountdownHolder", false);
 		countdown.countdownTxt = Label(countdown.countdownHolder, "CountdownText");
@@ -161,7 +164,7 @@ public static partial class Scenes
 		Button(gos.continueScreen, "Skip", gos, "PressedSkip");
 		// The store that the short-of-coins button opens when online.
 		gos.storeObject = ActiveTemplate(Prefab("StorePage"));
-		gos.storeObject.AddComponent<Store>();
+		Button(gos.storeObject, "CloseStore", gos.storeObject.AddComponent<Store>(), "ClosePage");
 
 		gos.endlessGOScreen = Child(gos.gameObject, "EndlessGameOver", false);
 		gos.gameover_contest_logo = Child(gos.endlessGOScreen, "ContestLogo", false);

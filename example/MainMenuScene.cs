@@ -37,10 +37,14 @@ public static partial class Scenes
 
 		// The pages that the menu's buttons add open as pages, shown.
 		Label(ActiveTemplate(sh.AboutPrefab), "AboutTitle", "ABOUT");
+		Button(sh.AboutPrefab, "CloseAbout", sh.AboutPrefab.GetComponent<About>(), "ClosePage");
 		Label(ActiveTemplate(sh.HelpPrefab), "HelpTitle", "HELP");
+		Button(sh.HelpPrefab, "CloseHelp", sh.HelpPrefab.GetComponent<Help>(), "ClosePage");
 		Label(ActiveTemplate(sh.RateReviewPrefab), "RateAndReviewTitle", "RATE AND SHARE");
+		Button(sh.RateReviewPrefab, "CloseRateAndShare", sh.RateReviewPrefab.GetComponent<RateAndReview>(), "ClosePage");
 		Label(ActiveTemplate(sh.StorePrefab), "StoreTitle", "STORE");
-		ActiveTemplate(sh.SettingsPrefab);
+		Button(sh.StorePrefab, "CloseStore", sh.StorePrefab.GetComponent<Store>(), "ClosePage");
+		Button(ActiveTemplate(sh.SettingsPrefab), "CloseSettings", sh.SettingsPrefab.GetComponent<Settings>(), "ClosePage");
 		Button(menu, "Exit", sh, "ShowGameExitPopup");
 
 		// First start: the gender popup, its two toggles a radio group (male by default).

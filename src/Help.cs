@@ -2,4 +2,9 @@ using UnityEngine;
 
 public class Help : MonoBehaviour
 {
+	/// <summary>The page's close button: the page goes and the main menu is as it was.</summary>
+	public void ClosePage()
+	{
+		NGUITools.Destroy(gameObject);
+	}
 }

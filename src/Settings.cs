@@ -14,4 +14,10 @@ public class Settings : MonoBehaviour
 		MainMenu menu = ScriptHandler.Instance.mainMenu;
 		menu.StartCoroutine(menu.SyncUserDataBeforeClearing());
 	}
+
+	/// <summary>The page's close button: the page goes and the main menu is as it was.</summary>
+	public void ClosePage()
+	{
+		NGUITools.Destroy(gameObject);
+	}
 }

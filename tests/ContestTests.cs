@@ -5,8 +5,9 @@ using Xunit;
 
 /// <summary>
 /// The endless leaderboard and the contest: the panels, the contest view, contest play and its
-/// game over, the contest leaderboard's days and the contest's ads. A contest match's runs are
-/// left by the test where the match would leave them.
+/// game over, the contest leaderboard's days and the contest's ads. Balls are played through the
+/// match play's stand-in; the other contest game overs' runs are left by the test where the match
+/// would leave them.
 /// </summary>
 public class ContestTests
 {
@@ -88,9 +89,8 @@ public class ContestTests
 	{
 		using TestGame g = SignedIn();
 		g.Player.Tap("EndlessMode");
-		CONTROLLER.currentMatchScores = 20;
-		CONTROLLER.currentMatchBalls = 12;
-		g.Player.Send("GameOverScreen", "ShowMe", null);
+		g.Player.Wait(1f);
+		g.Balls("6", "6", "6", "2", "W", "W");
 		Assert.Equal(20, ServerPlayer(g, "Ann").onlineScore);
 		g.Player.Tap("Leaderboard");
 		Assert.Equal(new[] { "1", "Ann", "20" }, Row("Row_1"));
@@ -163,7 +163,7 @@ public class ContestTests
 		using TestGame g = SignedIn();
 		g.Player.Tap("Contest_Mode");
 		g.Player.Wait(2f);
-		ContestGameOver(g, 30);
+		g.Balls("6", "6", "6", "6", "6", "W", "W");
 		GameServer.Player ann = ServerPlayer(g, "Ann");
 		Assert.Equal(30, ann.contestScores[DateTime.Today]);
 		Assert.True(ann.contestPlaytime >= 2);

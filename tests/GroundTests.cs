@@ -3,9 +3,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The ground scenes: the HUD, pause, score animations, the game over and its buttons. Match play
-/// is not in the game: a test leaves the match's state in CONTROLLER and MissionClass and sends
-/// the screens' calls, as the match would.
+/// The ground scenes: the HUD, pause, score animations, the game over and its buttons. Balls are
+/// played through the match play's stand-in; where a branch needs a state that a few balls don't
+/// reach, a test leaves the match's state in CONTROLLER and MissionClass and sends the screens'
+/// calls, as the match would.
 /// </summary>
 public class GroundTests
 {
@@ -140,6 +141,39 @@ public class GroundTests
 	}
 
 	[Fact]
+	public void EndlessPlayedToItsWicketsOffersTheContinueAndSkippingSettlesTheNewBest()
+	{
+		using TestGame g = Ground(signIn: true);
+		string[] balls = { "6", "4", "6", "6", "4", "W" };
+		string[] clips = { "6", "4", "6", "6", "4", "out" };
+		for (int i = 0; i < balls.Length; i++)
+		{
+			g.Balls(balls[i]);
+			Assert.True(ScoreAnimation.Instance.scoreAnim.IsPlaying(clips[i]));
+		}
+		Assert.Equal("26/1", Text("Score"));
+		UserProfile.Coins = 600;
+		g.Balls("W");
+		Assert.Equal("26/2", Scoreboard.instance.CurrentScore[0].text);
+		Assert.True(Go.continueScreen.activeSelf);
+		// No ball while the game over shows or the countdown runs.
+		g.Balls("6");
+		g.Player.Tap("SpendCoins");
+		Assert.Equal(100, UserProfile.Coins);
+		g.Balls("6");
+		g.Player.Wait(3f);
+		g.Balls("1", "W");
+		Assert.True(Go.continueScreen.activeSelf);
+		Assert.Equal("SPEND 1000", Go.NoCoinsSpendLabel.text);
+		g.Player.Tap("Skip");
+		Assert.Equal("You have scored 27 runs\nfrom 9 balls.", Go.score.text);
+		Assert.Equal("27 RUNS", Go.newHSTxt.text);
+		Assert.Equal("Coins Earned: 37", Go.coinsEarned.text);
+		Assert.Equal(27, PlayerPrefs.GetInt("EndlessModeTopScore"));
+		Assert.Equal(27, g.Server.players.Values.Single().onlineScore);
+	}
+
+	[Fact]
 	public void EndlessGameOverOffersTheContinueOrSettlesTheResult()
 	{
 		using TestGame g = Ground(signIn: true);
@@ -182,20 +216,40 @@ public class GroundTests
 	}
 
 	[Fact]
-	public void MissionGameOverOffersTheContinueShowsStarsOrSavesTheDefeat()
+	public void MissionPlayedToItsTargetWinsStarsAndTheNextLevelOrEndsOnWicketsOrBalls()
 	{
 		using TestGame g = Ground(missions: true);
-		Mission(1, 1, false, 3, 11);
+		g.Balls("W", "W", "W");
 		Assert.True(Go.continueScreen.activeSelf);
-		Assert.False(Go.missionGOScreen.activeSelf);
-
-		Mission(1, 5, true, 3, 12, stars: 2);
-		Assert.True(Go.missionGOScreen_Victory.activeSelf);
-		Assert.Equal("mission-complete-star-01", Go.starSprite.spriteName);
-		Assert.Equal("500", Go.coinsForMission.text);
+		g.Player.Tap("Skip");
+		g.Player.Tap("Replay");
 		g.Player.Wait(1f);
+
+		// A wicket down: two stars and their coins.
+		g.Balls("W", "6", "4");
+		Assert.True(Go.missionGOScreen_Victory.activeSelf);
 		Assert.Equal("mission-complete-star-02", Go.starSprite.spriteName);
 		Assert.Equal("1000", Go.coinsForMission.text);
+		g.Player.Tap("NextMission");
+		g.Player.Wait(1f);
+		Assert.Equal("TARGET: 12", Text("Target"));
+
+		g.Balls(Enumerable.Repeat("0", 12).ToArray());
+		Assert.True(Go.missionGOScreen_Defeat.activeSelf);
+		Assert.StartsWith("0|2,0,", PlayerPrefs.GetString("MissionBlock0"));
+		g.Player.Tap("Home");
+		g.Player.Wait(1f);
+		g.Player.Tap("MissionsMode");
+		g.Player.Tap("ContinueWithoutSignIn");
+		g.Player.Tap("Element_1");
+		Assert.Equal("2 STARS", Text("StarsText"));
+	}
+
+	[Fact]
+	public void TheNextMissionButtonFollowsTheTierAndTheCategory()
+	{
+		using TestGame g = Ground(missions: true);
+		Mission(1, 5, true, 3, 12, stars: 2);
 		Assert.True(Go.nextMissionBtn.activeSelf);
 		Mission(1, 15, true, 0, 12, stars: 1);
 		Assert.False(Go.nextMissionBtn.activeSelf);
@@ -203,10 +257,6 @@ public class GroundTests
 		Assert.True(Go.nextMissionBtn.activeSelf);
 		Mission(19, 5, true, 0, 12, stars: 1);
 		Assert.False(Go.nextMissionBtn.activeSelf);
-
-		Mission(1, 2, false, 1, 12, stars: 3);
-		Assert.True(Go.missionGOScreen_Defeat.activeSelf);
-		Assert.StartsWith("0|0,3,", PlayerPrefs.GetString("MissionBlock0"));
 	}
 
 	[Fact]
@@ -215,9 +265,10 @@ public class GroundTests
 		using TestGame g = Ground(missions: true);
 		UserProfile.Coins = 5000;
 		int[] prices = { 500, 1000, 1500 };
+		g.Balls("W", "W");
 		foreach (int price in prices)
 		{
-			Mission(1, 1, false, 3, 6);
+			g.Balls("W");
 			Assert.Equal("SPEND " + price, Go.CoinsSpendLabel.text);
 			int coins = UserProfile.Coins;
 			g.Player.Tap("SpendCoins");
@@ -230,13 +281,13 @@ public class GroundTests
 		}
 		Assert.Equal(2000, PlayerPrefs.GetInt("Coins"));
 
-		Mission(1, 1, false, 3, 6);
+		g.Balls("W");
 		g.Player.Tap("WatchVideo");
+		g.Player.Wait(3f);
 		Assert.Equal(2000, UserProfile.Coins);
 		Assert.Equal(2, CONTROLLER.currentMatchWickets);
-		g.Player.Wait(3f);
 
-		Mission(1, 1, false, 3, 6);
+		g.Balls("W");
 		g.Player.Tap("Skip");
 		Assert.False(Go.continueScreen.activeSelf);
 		Assert.True(Go.missionGOScreen_Defeat.activeSelf);
@@ -267,6 +318,12 @@ public class GroundTests
 		g.StartServer();
 		g.Player.Tap("NoSpendCoins");
 		Assert.NotNull(Player.FindActive("StorePage(Clone)"));
+		Assert.False(Go.uiCharacterCam.activeSelf);
+		UserProfile.Coins = 500;
+		g.Player.Tap("CloseStore");
+		Assert.Null(Player.FindActive("StorePage(Clone)"));
+		Assert.True(Go.uiCharacterCam.activeSelf);
+		Assert.True(Go.SpendCoinsBtn.activeSelf);
 
 		UserProfile.ExtraWicketCount = 5;
 		GameOver(g, 3);

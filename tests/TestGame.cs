@@ -32,6 +32,15 @@ public sealed class TestGame : IDisposable
 		Player = new Player(Server.baseUrl, DataPath);
 	}
 
+	/// <summary>Balls played through the match play's stand-in, each result as the match sends it.</summary>
+	public void Balls(params string[] results)
+	{
+		foreach (string result in results)
+		{
+			Player.Send("MatchPlay", "PlayBall", result);
+		}
+	}
+
 	public void StopServer()
 	{
 		Server.Stop();

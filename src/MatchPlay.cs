@@ -1,0 +1,74 @@
+using UnityEngine;
+
+/// <summary>
+/// A plain stand-in for the match play (bowling, batting, fielding) that the scripts lack: a ball's
+/// result comes by PlayBall, "0" to "6" runs or "W" for a wicket, and the match's counts, the score
+/// animation, the score card and the innings' end follow as the screens read them. No ball is
+/// taken while the HUD is hidden: paused, counting down, or at the game over.
+/// </summary>
+public class MatchPlay : MonoBehaviour
+{
+	public void PlayBall(string result)
+	{
+		Scoreboard sb = Scoreboard.instance;
+		if (!sb._ScoreHandler_Endless.activeSelf && !sb._ScoreHandler_Missions.activeSelf && !sb._ScoreHandler_Multiplayer.activeSelf)
+		{
+			return;
+		}
+		CONTROLLER.currentMatchBalls++;
+		if (result == "W")
+		{
+			CONTROLLER.currentMatchWickets++;
+			AnimationScreen.instance.StartAnimation(5);
+		}
+		else
+		{
+			CONTROLLER.currentMatchScores += int.Parse(result);
+			// 0 and 5 runs play no animation.
+			switch (result)
+			{
+				case "1":
+					UserProfile.EM_Ones++;
+					AnimationScreen.instance.StartAnimation(0);
+					break;
+				case "2":
+					UserProfile.EM_Twos++;
+					AnimationScreen.instance.StartAnimation(1);
+					break;
+				case "3":
+					UserProfile.EM_Threes++;
+					AnimationScreen.instance.StartAnimation(2);
+					break;
+				case "4":
+					UserProfile.EM_Fours++;
+					AnimationScreen.instance.StartAnimation(3);
+					break;
+				case "6":
+					UserProfile.EM_Sixes++;
+					AnimationScreen.instance.StartAnimation(4);
+					break;
+			}
+		}
+		GameModel.instance.UpdateScoreCard();
+		if (CONTROLLER.gameMode == "missionsmode")
+		{
+			if (CONTROLLER.currentMatchScores >= MissionClass.targetScoreLeft)
+			{
+				MissionClass.missionAcc = true;
+				// A star for each of the 3 wickets still standing, less one for each continue,
+				// at least one; saved as the mission's stars of this attempt.
+				int stars = Mathf.Max(1, 3 - CONTROLLER.currentMatchWickets - Missions.instance.stars);
+				MissionClass.mCatDat[MissionClass.catVal - 1].mRawDat[MissionClass.tierVal - 1].starsPerMission = stars;
+				PlayerPrefsManager.SaveMissionBlock();
+			}
+			if (MissionClass.missionAcc || CONTROLLER.currentMatchBalls >= CONTROLLER.totalOvers * 6 || CONTROLLER.currentMatchWickets >= CONTROLLER.totalWickets)
+			{
+				GameOverScreen.instance.ShowMe();
+			}
+		}
+		else if (CONTROLLER.gameMode == "endlessmode" && result == "W" && CONTROLLER.currentMatchWickets >= CONTROLLER.totalWickets)
+		{
+			GameOverScreen.instance.ShowMe();
+		}
+	}
+}
