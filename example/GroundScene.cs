@@ -164,6 +164,7 @@ public static partial class Scenes
 		Button(gos.continueScreen, "Skip", gos, "PressedSkip");
 		// The store that the short-of-coins button opens when online.
 		gos.storeObject = ActiveTemplate(Prefab("StorePage"));
+		Label(gos.storeObject, "StoreTitle", "STORE");
 		Button(gos.storeObject, "CloseStore", gos.storeObject.AddComponent<Store>(), "ClosePage");
 
 		gos.endlessGOScreen = Child(gos.gameObject, "EndlessGameOver", false);
