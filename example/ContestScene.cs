@@ -26,7 +26,6 @@ public static partial class Scenes
 		contest.messagePopup = Child(contest.gameObject, "ContestMessage", false);
 		contest.messageTitle = Label(contest.messagePopup, "ContestMessageTitle");
 		contest.messageDesc = Label(contest.messagePopup, "ContestMessageDesc");
-		Button(contest.messagePopup, "ContestWebsite", contest, "OpenWebsite");
 		Button(contest.messagePopup, "CloseContestMessage", contest, "HideMessage");
 
 		BuildLeaderboards(sh.UiRoot);

@@ -43,9 +43,8 @@ public static partial class Scenes
 			blocks.mmBtn[i] = b;
 		}
 
-		// The menu's other way into endless mode.
-		EndlessModeScript endless = Child<EndlessModeScript>(sh.mainMenu.gameObject, "EndlessModeScript");
-		Button(sh.mainMenu.gameObject, "PlayEndless", endless, "ShoeEndlessMode");
+		// The menu's EndlessModeScript; the endless start is the EndlessMode button.
+		Child<EndlessModeScript>(sh.mainMenu.gameObject, "EndlessModeScript");
 	}
 
 	/// <summary>A category's element: its button, name, runs, stars, icon and background.</summary>

@@ -51,7 +51,6 @@ public class ContestInterface : MonoBehaviour
 			ContestController.instance.isPlayingContest = true;
 			ContestController.instance.currentMatchScore = 0;
 			ContestController.instance.StartPlayTime();
-			GoogleMobileAnalytics.instance.LogContest("UA-XXXXXXXX-X", "Contest", "Started", UserProfile.PlayerName);
 			// The contest's own full-screen ad, when the server asks for it; its close clears
 			// adState.
 			if (ServerStatus.ContestFullScreen)
@@ -80,14 +79,6 @@ public class ContestInterface : MonoBehaviour
 	{
 		CONTROLLER.CurrentPage = this.previousPage;
 		NGUITools.SetActive(this.messagePopup, false);
-	}
-
-	/// <summary>
-	/// The message's link: the contest's page (its rules and prizes).
-	/// </summary>
-	public void OpenWebsite()
-	{
-		Application.OpenURL(ContestController.instance.contestWebsite);
 	}
 
 	public void ShowLeaderboard()

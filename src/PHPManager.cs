@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Linq;
 using SimpleJSON;
 using UnityEngine;
 
@@ -251,7 +253,8 @@ public class PHPManager : MonoBehaviour
 
 	/// <summary>
 	/// Fills the Customisation_Units arrays with the pieces owned of each item, as strings: item n
-	/// of a list is at n - 1 (item 0, the default, has none).
+	/// of a list is at n - 1 (item 0, the default, has none). Without an answer the last answer's
+	/// pieces stay; before any, each item of the downloaded name index has none (it shows locked).
 	/// </summary>
 	public IEnumerator GetUnlocks()
 	{
@@ -260,6 +263,15 @@ public class PHPManager : MonoBehaviour
 		JSONNode node = Answer(www);
 		if (node == null)
 		{
+			string names = Application.persistentDataPath + "/nameindex.dll";
+			if (Customisation_Units.fm == null && File.Exists(names))
+			{
+				JSONNode index = JSONNode.Parse(File.ReadAllText(names))["index"];
+				foreach (var field in typeof(Customisation_Units).GetFields())
+				{
+					field.SetValue(null, Enumerable.Repeat("0", Math.Max(0, index[field.Name].Count - 1)).ToArray());
+				}
+			}
 			yield break;
 		}
 		Customisation_Units.fm = Strings(node["fm"]);

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The start scene's script: loads the saved profile, settings and outfit, shows the splash while
-/// the server's status and ads come (a few seconds at most), then loads the main menu.
+/// the server's status and ads come (a few seconds at most), checks the connection for the menu's
+/// ads, then loads the main menu.
 /// </summary>
 public class SplashScreen : MonoBehaviour
 {
@@ -19,6 +20,7 @@ public class SplashScreen : MonoBehaviour
 		{
 			yield return null;
 		}
+		yield return base.StartCoroutine(NetworkManager.Instance.CheckInternetConnection());
 		Application.LoadLevelAsync("MainMenu");
 	}
 }

@@ -167,6 +167,23 @@ public class CustomisationTests
 	}
 
 	[Fact]
+	public void OfflineTheItemsKeepTheLastPiecesOrShowLocked()
+	{
+		using TestGame g = OpenPage(pieces: p => Own(p, "hm", 3, 25));
+		g.StopServer();
+		g.Player.Tap("Back");
+		g.Player.Tap("Customisation");
+		Assert.False(Item("hm_3").lockObject.activeSelf);
+		g.Restart();
+		g.Player.Wait(10);
+		g.Player.Tap("Customisation");
+		Assert.Equal("0/25", Item("hm_2").countLabel.text);
+		g.Player.Tap("hm_3");
+		Assert.StartsWith("You have 0 out of 25 pieces of Hair 4.", Page.lockDesc.text);
+		Assert.DoesNotContain(Engine.Log, l => l.Contains("Exception"));
+	}
+
+	[Fact]
 	public void GenderSwitchesTheModelAndListsAndWarnsOnce()
 	{
 		using TestGame g = OpenPage();

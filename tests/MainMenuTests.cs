@@ -65,11 +65,14 @@ public class MainMenuTests
 	public void EarnFreeCoinsPlaysTheVideoAndPays()
 	{
 		using TestGame g = TestGame.Start();
-		g.Player.Wait(2f);
+		g.Player.Tap("GenderOK");
+		g.Restart();
 		Assert.True(g.Player.Tap("EarnFreeCoins"));
 		g.Player.Tap("EarnCoins");
 		Assert.False(Sh.sRPop.gameObject.activeSelf);
 		Assert.True(Sh.EarnFreeCoinsPopup.activeSelf);
+		Assert.Equal("EarnFreeCoins", CONTROLLER.CurrentPage);
+		Assert.Empty(NavigationBack.instance.pageList);
 		Assert.Equal("YOU HAVE EARNED 250 COINS.", Sh.EarnFreeCoinsValue.text);
 		Assert.Equal(250, PlayerPrefs.GetInt("Coins"));
 		Assert.Equal("250", Sh.mainMenu.Coins.text);
@@ -108,19 +111,10 @@ public class MainMenuTests
 		Assert.Contains("Quit", Engine.Log);
 	}
 
-	/// <summary>Back to the menu from the missions page, once the server's ads have come.</summary>
-	static void MenuAgain(TestGame g)
-	{
-		UserProfile.PlayerName = "Ann";
-		g.Player.Tap("MissionsMode");
-		g.Player.Tap("MissionsBack");
-	}
-
 	[Fact]
 	public void InHouseBannersShowTheServersAdsAndOpenTheirLinks()
 	{
 		using TestGame g = TestGame.Start();
-		MenuAgain(g);
 		Assert.True(Sh.LandingPageAdBannerTexture_01.gameObject.activeInHierarchy);
 		Assert.Same(ServerStatus.InHouseAds[1].IMAGE, Sh.LandingPageAdBannerTexture_02.mainTexture);
 		Assert.NotNull(Sh.LandingPageAdBannerTexture_02.mainTexture);
@@ -138,7 +132,6 @@ public class MainMenuTests
 	public void ToggleMainMenuAdsFollowsTheAdTypes()
 	{
 		using TestGame g = TestGame.Start(o => o.menuAdTypes = new string[] { "2", "1" });
-		MenuAgain(g);
 		Assert.True(Sh.LandingPageAdBannerGrGO_01.gameObject.activeInHierarchy);
 		Assert.True(Sh.LandingPageAdBannerFb_02.gameObject.activeInHierarchy);
 		Assert.False(Sh.LandingPageAdBannerTexture_01.gameObject.activeSelf);

@@ -144,9 +144,5 @@ public class MissionsTests
 		Assert.Equal(77, UserProfile.EndlessModeTopScore);
 		Assert.Equal("endlessmode", CONTROLLER.gameMode);
 		Assert.Equal("Ground_M", Application.loadedLevelName);
-
-		g.Restart();
-		g.Player.Tap("PlayEndless");
-		Assert.Equal("Ground_M", Application.loadedLevelName);
 	}
 }

@@ -93,6 +93,18 @@ public class StoreTests
 	}
 
 	[Fact]
+	public void TheLastPieceCompletesTheItemAndTheNextIsOffered()
+	{
+		using TestGame g = OpenStore(20000, 24);
+		g.Player.Tap("Offer");
+		g.Player.Tap("BuyOne");
+		Assert.Equal(25, Owned(g));
+		Assert.Equal("Hair 3", CustomisationStore.instance.itemName.text);
+		Assert.Equal("0/25", CustomisationStore.instance.count.text);
+		Assert.Equal("100", CustomisationStore.instance.price.text);
+	}
+
+	[Fact]
 	public void WithoutEnoughCoinsThePriceDarkensAndTheNoCoinsPopupClosesTheSubMenu()
 	{
 		using TestGame g = OpenStore(300, 3);

@@ -22,7 +22,8 @@
 //   POST /contest/leaderboard id date        that day's rows, as /leaderboard
 //   POST /unlocks id                         pieces owned of each item, item n at position n - 1:
 //        {"fm":[..],"ff","hm","hf","jm","jf","pm","pf","sm","sf","hgm","hgf","gm","gf"}
-//   POST /store id                           the offer: {"cat","item","price","time","img"}
+//   POST /store id                           the offer, an item the player holds fewer than 25 pieces of:
+//        {"cat","item","price","time","img"}
 //        price: the offer's base price times (pieces owned + 1); time: seconds left; img: BASE/assets/icons/
 //   POST /buy id item count coins            item "cat_n" (the offer's), count 1 or 10, coins: the
 //        player's balance; takes the price of each piece (base * (owned + 1), rising), at most 25
@@ -460,14 +461,25 @@ public class GameServer
 		return o;
 	}
 
-	/// <summary>The offer's category, item number and base price, from options.offer ("hm_1:100").</summary>
-	void Offer(out string cat, out int item, out int basePrice)
+	/// <summary>
+	/// The offer's category, item number and base price, from options.offer ("hm_1:100"). A completed
+	/// item is never offered: once p holds all its pieces, the next item (on through the categories)
+	/// that p holds fewer of is.
+	/// </summary>
+	void Offer(Player p, out string cat, out int item, out int basePrice)
 	{
 		string[] a = options.offer.Split(':');
 		string[] b = a[0].Split('_');
 		cat = b[0];
 		item = int.Parse(b[1]);
 		basePrice = a.Length > 1 ? int.Parse(a[1]) : 100;
+		int c = Array.IndexOf(Categories, cat);
+		for (int n = 0; n < CategoryItems.Sum() && Pieces(p, cat)[item - 1] >= MaxPieces; n++)
+		{
+			item = item % (CategoryItems[c] - 1) + 1;
+			if (item == 1)
+				cat = Categories[c = (c + 1) % Categories.Length];
+		}
 	}
 
 	public int OfferSecondsLeft()
@@ -479,8 +491,9 @@ public class GameServer
 	{
 		string cat;
 		int item, basePrice;
-		Offer(out cat, out item, out basePrice);
-		int owned = Pieces(FindPlayer(f), cat)[item - 1];
+		Player p = FindPlayer(f);
+		Offer(p, out cat, out item, out basePrice);
+		int owned = Pieces(p, cat)[item - 1];
 		return new JsonObject
 		{
 			["cat"] = cat,
@@ -498,7 +511,7 @@ public class GameServer
 			return Error("unknown player");
 		string cat;
 		int item, basePrice;
-		Offer(out cat, out item, out basePrice);
+		Offer(p, out cat, out item, out basePrice);
 		if (Field(f, "item") != cat + "_" + item)
 			return Error("not on offer");
 		if (OfferSecondsLeft() == 0)

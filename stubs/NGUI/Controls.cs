@@ -80,18 +80,26 @@ public class UICamera : MonoBehaviour
 	public static GameObject selectedObject;
 
 	// The host's tap on go. A disabled collider takes no touch. A toggle (unless disabled) takes its
-	// new value: a checkbox flips, a group member turns on; then a button runs its onClick.
+	// new value: a checkbox flips, a group member turns on; then a button runs its onClick. An
+	// exception in them is logged and the game goes on, as in Unity.
 	public static void Tap(GameObject go)
 	{
 		Collider collider = go.GetComponent<Collider>();
 		if (collider != null && !collider.enabled)
 			return;
 		selectedObject = go;
-		UIToggle toggle = go.GetComponent<UIToggle>();
-		if (toggle != null && toggle.enabled)
-			toggle.value = toggle.group != 0 || !toggle.value;
-		UIButton button = go.GetComponent<UIButton>();
-		if (button != null && button.enabled)
-			EventDelegate.Execute(button.onClick);
+		try
+		{
+			UIToggle toggle = go.GetComponent<UIToggle>();
+			if (toggle != null && toggle.enabled)
+				toggle.value = toggle.group != 0 || !toggle.value;
+			UIButton button = go.GetComponent<UIButton>();
+			if (button != null && button.enabled)
+				EventDelegate.Execute(button.onClick);
+		}
+		catch (System.Exception e)
+		{
+			Debug.LogException(e);
+		}
 	}
 }

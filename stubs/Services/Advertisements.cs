@@ -1,6 +1,7 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): no video network here. Ads are supported and
-// ready once Initialize has run; a shown video plays to its end at once and reports Finished to
-// ShowOptions.resultCallback. Each call writes a line to the log.
+// ready once Initialize has run; a shown video plays to its end and reports Finished to
+// ShowOptions.resultCallback on the next frame, after Show has returned. Each call writes a line
+// to the log.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -53,7 +54,7 @@ namespace UnityEngine.Advertisements
 			Debug.Log("Advertisement: video " + placementId + " " + result);
 			if (options != null && options.resultCallback != null)
 			{
-				options.resultCallback(result);
+				Engine.nextFrame.Add(() => options.resultCallback(result));
 			}
 		}
 	}

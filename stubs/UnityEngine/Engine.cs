@@ -31,7 +31,8 @@ namespace UnityEngine
 		internal static List<Object> destroyQueue = new List<Object>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<Invocation> invokes = new List<Invocation>();
-		// Run at the start of the next frame (the device's answers).
+		// Run at the start of the next frame (the device's answers, a video's result); an exception in
+		// one is logged.
 		internal static List<Action> nextFrame = new List<Action>();
 		// While a scene builds, Awake and OnEnable wait until it is complete (its fields set).
 		internal static bool deferActivation;
@@ -62,7 +63,16 @@ namespace UnityEngine
 			List<Action> actions = new List<Action>(nextFrame);
 			nextFrame.Clear();
 			foreach (Action action in actions)
-				action();
+			{
+				try
+				{
+					action();
+				}
+				catch (Exception e)
+				{
+					LogException(e);
+				}
+			}
 
 			for (int pass = 0; pass < 100; pass++)
 			{
