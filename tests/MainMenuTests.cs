@@ -85,15 +85,15 @@ public class MainMenuTests
 	public void MenuPagesAndPopupsOpenAndClose()
 	{
 		using TestGame g = TestGame.Start();
+		g.Player.Tap("GenderOK");
 		foreach (string page in new string[] { "RateAndShare", "About", "Settings", "Help", "Store" })
 		{
 			g.Player.Tap(page);
+			Assert.NotNull(Player.FindActive("Close" + page));
+			g.Player.Tap("Close" + page);
+			Assert.Null(Player.FindActive("Close" + page));
+			Assert.Equal("mainmenupage", CONTROLLER.CurrentPage);
 		}
-		Assert.Single(Sh.UiRoot.GetComponentsInChildren<RateAndReview>());
-		Assert.Single(Sh.UiRoot.GetComponentsInChildren<About>());
-		Assert.Single(Sh.UiRoot.GetComponentsInChildren<Settings>());
-		Assert.Single(Sh.UiRoot.GetComponentsInChildren<Help>());
-		Assert.Single(Sh.UiRoot.GetComponentsInChildren<Store>());
 
 		g.Player.Tap("HowTo");
 		Assert.Equal("HowTo", CONTROLLER.CurrentPage);
