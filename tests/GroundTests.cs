@@ -297,21 +297,8 @@ public class GroundTests
 	public void GameOverButtonsReplayGoHomeShareAndOpenTheLeaderboardOrTheStore()
 	{
 		using TestGame g = Ground();
-		GameOver(g, 3);
-		g.Player.Tap("Share");
-		Assert.Contains(Engine.Log, l => l.Contains("I have scored 3 Runs in Endless mode."));
-		g.Player.Tap("Leaderboard");
-		Assert.Equal("NotSignedIn", CONTROLLER.CurrentPage);
-		g.Player.Tap("CloseNotSignedIn");
-		UserProfile.PlayerName = "Ann";
-		g.Player.Tap("Leaderboard");
-		Assert.NotNull(Player.FindActive("LeaderboardPanel"));
-		LeaderboardScript.Instance.leaderboardPanel.SetActive(false);
+		g.Balls("6", "6", "6", "6", "6", "W", "W");
 		g.StopServer();
-		g.Player.Tap("Leaderboard");
-		Assert.Equal("NoInternetPopUp", CONTROLLER.CurrentPage);
-		g.Player.Tap("CloseNoInternet");
-		GameOver(g, 30);
 		g.Player.Tap("NoSpendCoins");
 		Assert.True(GroundScriptHandler.Instance.noInternetPopup.activeSelf);
 		g.Player.Tap("CloseNoInternet");
@@ -324,6 +311,22 @@ public class GroundTests
 		Assert.Null(Player.FindActive("StorePage(Clone)"));
 		Assert.True(Go.uiCharacterCam.activeSelf);
 		Assert.True(Go.SpendCoinsBtn.activeSelf);
+
+		g.Player.Tap("Skip");
+		g.Player.Tap("Share");
+		Assert.Contains(Engine.Log, l => l.Contains("I have scored 30 Runs in Endless mode."));
+		g.Player.Tap("Leaderboard");
+		Assert.Equal("NotSignedIn", CONTROLLER.CurrentPage);
+		g.Player.Tap("CloseNotSignedIn");
+		UserProfile.PlayerName = "Ann";
+		g.Player.Tap("Leaderboard");
+		Assert.NotNull(Player.FindActive("LeaderboardPanel"));
+		LeaderboardScript.Instance.leaderboardPanel.SetActive(false);
+		g.StopServer();
+		g.Player.Tap("Leaderboard");
+		Assert.Equal("NoInternetPopUp", CONTROLLER.CurrentPage);
+		g.Player.Tap("CloseNoInternet");
+		g.StartServer();
 
 		UserProfile.ExtraWicketCount = 5;
 		GameOver(g, 3);
