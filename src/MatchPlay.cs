@@ -4,7 +4,8 @@ using UnityEngine;
 /// A plain stand-in for the match play (bowling, batting, fielding) that the scripts lack: a ball's
 /// result comes by PlayBall, "0" to "6" runs or "W" for a wicket, and the match's counts, the score
 /// animation, the score card and the innings' end follow as the screens read them. No ball is
-/// taken while the HUD is hidden: paused, counting down, or at the game over.
+/// taken while the HUD is hidden: paused, counting down, or at the game over. Endless shots and a
+/// mission's new stars credit their coins.
 /// </summary>
 public class MatchPlay : MonoBehaviour
 {
@@ -24,29 +25,40 @@ public class MatchPlay : MonoBehaviour
 		else
 		{
 			CONTROLLER.currentMatchScores += int.Parse(result);
-			// 0 and 5 runs play no animation.
+			// A shot's index into the animations and into EM_Coins; 0 and 5 runs play no
+			// animation and earn nothing.
+			int shot = -1;
 			switch (result)
 			{
 				case "1":
 					UserProfile.EM_Ones++;
-					AnimationScreen.instance.StartAnimation(0);
+					shot = 0;
 					break;
 				case "2":
 					UserProfile.EM_Twos++;
-					AnimationScreen.instance.StartAnimation(1);
+					shot = 1;
 					break;
 				case "3":
 					UserProfile.EM_Threes++;
-					AnimationScreen.instance.StartAnimation(2);
+					shot = 2;
 					break;
 				case "4":
 					UserProfile.EM_Fours++;
-					AnimationScreen.instance.StartAnimation(3);
+					shot = 3;
 					break;
 				case "6":
 					UserProfile.EM_Sixes++;
-					AnimationScreen.instance.StartAnimation(4);
+					shot = 4;
 					break;
+			}
+			if (shot >= 0)
+			{
+				AnimationScreen.instance.StartAnimation(shot);
+				// Endless credits each shot's price, the sum that its game over shows as earned.
+				if (CONTROLLER.gameMode == "endlessmode" && !ContestController.instance.isPlayingContest)
+				{
+					CreditCoins(UserProfile.EM_Coins[shot]);
+				}
 			}
 		}
 		GameModel.instance.UpdateScoreCard();
@@ -58,7 +70,13 @@ public class MatchPlay : MonoBehaviour
 				// A star for each of the 3 wickets still standing, less one for each continue,
 				// at least one; saved as the mission's stars of this attempt.
 				int stars = Mathf.Max(1, 3 - CONTROLLER.currentMatchWickets - Missions.instance.stars);
-				MissionClass.mCatDat[MissionClass.catVal - 1].mRawDat[MissionClass.tierVal - 1].starsPerMission = stars;
+				MRawData mission = MissionClass.mCatDat[MissionClass.catVal - 1].mRawDat[MissionClass.tierVal - 1];
+				// 500 coins a star above the best that the game over's stars count from.
+				if (stars > mission.lastAcqStars)
+				{
+					CreditCoins((stars - mission.lastAcqStars) * 500);
+				}
+				mission.starsPerMission = stars;
 				PlayerPrefsManager.SaveMissionBlock();
 			}
 			if (MissionClass.missionAcc || CONTROLLER.currentMatchBalls >= CONTROLLER.totalOvers * 6 || CONTROLLER.currentMatchWickets >= CONTROLLER.totalWickets)
@@ -70,5 +88,12 @@ public class MatchPlay : MonoBehaviour
 		{
 			GameOverScreen.instance.ShowMe();
 		}
+	}
+
+	void CreditCoins(int coins)
+	{
+		UserProfile.Coins += coins;
+		UserProfile.EarnedCoins += coins;
+		PlayerPrefsManager.SaveCoins();
 	}
 }

@@ -246,6 +246,33 @@ public class GroundTests
 	}
 
 	[Fact]
+	public void EndlessShotsAndAMissionsNewStarsCreditTheirCoins()
+	{
+		using TestGame g = Ground();
+		g.Balls("6", "4", "6", "6", "4", "W", "W");
+		g.Player.Tap("Skip");
+		Assert.Equal("Coins Earned: 36", Go.coinsEarned.text);
+		g.Player.Tap("Home");
+		g.Player.Wait(1f);
+		Assert.Equal("36", ScriptHandler.Instance.mainMenu.Coins.text);
+
+		// Three new stars the first time, none on a repeat.
+		for (int i = 0; i < 2; i++)
+		{
+			g.Player.Tap("MissionsMode");
+			g.Player.Tap("ContinueWithoutSignIn");
+			g.Player.Tap("Element_1");
+			g.Player.Tap("Level_1");
+			g.Player.Wait(1f);
+			g.Balls("6", "4");
+			g.Player.Tap("Home");
+			g.Player.Wait(1f);
+			Assert.Equal("1,536", ScriptHandler.Instance.mainMenu.Coins.text);
+			Assert.Equal(1536, PlayerPrefs.GetInt("EarnedCoins"));
+		}
+	}
+
+	[Fact]
 	public void TheNextMissionButtonFollowsTheTierAndTheCategory()
 	{
 		using TestGame g = Ground(missions: true);
