@@ -275,9 +275,8 @@ public class Customisation : MonoBehaviour
 
                 randomIndex.Clear();
 
-                // Fielders draw from a separate pool of 1..10. Each successful Remove shrinks
-                // Count, which also lowers the upper bound of the next draw. For example, after
-                // one removal the next draw is 1..9.
+                // Fielders draw from a separate pool of 1..10. Each draw takes a number still in
+                // the pool and removes it, so no two fielders share a hair.
                 for (int i = 0; i < 10; i++)
                     randomIndex.Add(i + 1);
 
@@ -285,7 +284,7 @@ public class Customisation : MonoBehaviour
                 for (int i = 0; i < fielderHeadBone.Length; i++)
                 {
 
-                    random = UnityEngine.Random.Range(1, randomIndex.Count + 1);
+                    random = randomIndex[UnityEngine.Random.Range(0, randomIndex.Count)];
                     randomIndex.Remove(random);
                     HairPath = "Hairs/" + gender + "/Hair " + random;
 
@@ -475,7 +474,7 @@ public class Customisation : MonoBehaviour
         // Glasses start hidden and are only made visible when a saved glasses choice exists.
         glass_Mat.color = Color.clear;
         // Pad colour is set before the asset check, so it applies even with default textures.
-        pad_Mat.color = colorVals[M_Character.padsSwatch];
+        pad_Mat.color = colorVals[gender == 'M' ? M_Character.padsSwatch : F_Character.padsSwatch];
         if (UserProfile.assetDownloaded == 1)
         {
             if (gender == 'M')

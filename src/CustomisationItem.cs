@@ -137,9 +137,9 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        // The default item starts selected. It also stays usable, because its
-                        // toggle enabled state is never turned off in this branch.
-                        thisToggle.value = true;
+                        // The default item needs no pieces. It stays usable, because its toggle
+                        // enabled state is never turned off in this branch; SetToggledItem selects
+                        // it when it is the stored choice.
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -171,7 +171,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -203,7 +202,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -233,7 +231,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -264,7 +261,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -296,7 +292,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -327,7 +322,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -359,7 +353,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -390,7 +383,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -422,7 +414,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -453,7 +444,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -485,7 +475,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -517,7 +506,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -549,7 +537,6 @@ public class CustomisationItem : MonoBehaviour
                     }
                     else
                     {
-                        thisToggle.value = true;
                         NGUITools.SetActive(lockObject, false);
                     }
                 }
@@ -563,12 +550,6 @@ public class CustomisationItem : MonoBehaviour
                 countLabel.text = "";
                 NGUITools.SetActive(lockObject, false);
                 thisToggle.enabled = true;
-
-                // Colour 0 starts selected, the same way item 0 does in the other categories.
-                if (name[1] == "0")
-                {
-                    thisToggle.value = true;
-                }
                 break;
 
             case "padf":
@@ -576,11 +557,6 @@ public class CustomisationItem : MonoBehaviour
                 countLabel.text = "";
                 NGUITools.SetActive(lockObject, false);
                 thisToggle.enabled = true;
-
-                if (name[1] == "0")
-                {
-                    thisToggle.value = true;
-                }
                 break;
         }
 

@@ -510,8 +510,9 @@ public class CustomisationUI : MonoBehaviour
 			}
 			else if(buttonName == "HeadGear"){
 				if(isMale){
-					// Headgear, face paint, glasses and shoulder images start at slot 1 and read
-					// asset a - 1. Slot 0 keeps the item prefab's own image as the "none" entry.
+					// Headgear, glasses and shoulder images start at slot 1 and read asset a - 1.
+					// Slot 0 keeps the item prefab's own image as the "none" entry. Face paint has
+					// no "none" entry: button a wears head texture a, so it shows icon a.
 					for(int a = 1; a < m_hGear_GO.Length; a++){
 						UITexture tex = m_hGear_GO[a].GetComponentInChildren<UITexture>();
 						tex.mainTexture = AssetManager.assetDock.GetAssetFromDock(13, false, a - 1);
@@ -530,17 +531,17 @@ public class CustomisationUI : MonoBehaviour
 			}
 			else if(buttonName == "WarPaint"){
 				if(isMale){
-					for(int a = 1; a < m_face_GO.Length; a++){
+					for(int a = 0; a < m_face_GO.Length; a++){
 						UITexture tex = m_face_GO[a].GetComponentInChildren<UITexture>();
-						tex.mainTexture = AssetManager.assetDock.GetAssetFromDock(14, false, a - 1);
+						tex.mainTexture = AssetManager.assetDock.GetAssetFromDock(14, false, a);
 						tex.mainTexture.wrapMode = TextureWrapMode.Repeat;
 						tex.SetDimensions(200, 145);
 					}
 				}
 				else{
-					for(int a = 1; a < f_face_GO.Length; a++){
+					for(int a = 0; a < f_face_GO.Length; a++){
 						UITexture tex = f_face_GO[a].GetComponentInChildren<UITexture>();
-						tex.mainTexture = AssetManager.assetDock.GetAssetFromDock(21, false, a - 1);
+						tex.mainTexture = AssetManager.assetDock.GetAssetFromDock(21, false, a);
 						tex.mainTexture.wrapMode = TextureWrapMode.Repeat;
 						tex.SetDimensions(200, 145);
 					}

@@ -587,8 +587,8 @@ public class GameOverScreen : MonoBehaviour {
         int curAcqStars = starsPerMission - lastAcqStars;
 
         // Written before the reveal, so an interrupted coroutine still records the new best.
-        // Replaying with fewer stars than before overwrites it with the lower count.
-        MissionClass.mCatDat[MissionClass.catVal - 1].mRawDat[MissionClass.tierVal - 1].lastAcqStars = starsPerMission;
+        // Replaying with fewer stars than before keeps the earlier best.
+        MissionClass.mCatDat[MissionClass.catVal - 1].mRawDat[MissionClass.tierVal - 1].lastAcqStars = Mathf.Max(starsPerMission, lastAcqStars);
         // Nothing new was earned, so every star shows the "already got" text. This applies both
         // when repeating the same result and when scoring lower.
         if (curAcqStars <= 0)

@@ -154,7 +154,6 @@ public class GamePauseScreen : MonoBehaviour
 		this.okButtonVal = 0;
 		this.ShowConfirmationPopUp();
 		CONTROLLER.CurrentPage = "QuitRestartConfirm";
-		CONTROLLER.currentMatchWickets = 0;
 	}
 
 	public void HomePressed()
@@ -174,6 +173,7 @@ public class GamePauseScreen : MonoBehaviour
 		if (this.okButtonVal == 0)
 		{
 			CONTROLLER.CurrentPage = string.Empty;
+			CONTROLLER.currentMatchWickets = 0;
 			NGUITools.SetActive(this.bgIMG, true);
 			GroundScriptHandler.Instance.ShowLoadingScreen();
 			// Hide is called only when the animation screen sits at local x 0.

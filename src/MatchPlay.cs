@@ -68,7 +68,7 @@ public class MatchPlay : MonoBehaviour
 			{
 				MissionClass.missionAcc = true;
 				// A star for each of the 3 wickets still standing, less one for each continue,
-				// at least one; saved as the mission's stars of this attempt.
+				// at least one; saved as the mission's stars when above its best.
 				int stars = Mathf.Max(1, 3 - CONTROLLER.currentMatchWickets - Missions.instance.stars);
 				MRawData mission = MissionClass.mCatDat[MissionClass.catVal - 1].mRawDat[MissionClass.tierVal - 1];
 				// 500 coins a star above the best that the game over's stars count from.
@@ -76,7 +76,7 @@ public class MatchPlay : MonoBehaviour
 				{
 					CreditCoins((stars - mission.lastAcqStars) * 500);
 				}
-				mission.starsPerMission = stars;
+				mission.starsPerMission = Mathf.Max(stars, mission.starsPerMission);
 				PlayerPrefsManager.SaveMissionBlock();
 			}
 			if (MissionClass.missionAcc || CONTROLLER.currentMatchBalls >= CONTROLLER.totalOvers * 6 || CONTROLLER.currentMatchWickets >= CONTROLLER.totalWickets)

@@ -141,11 +141,9 @@ public class MissionsMode : MonoBehaviour {
 			{
 				int index=0;
 				{
-					// Category 19 follows the five-level category (index 4), while every other
-					// category follows a fifteen-level one (index 14). The category before 19 is
-					// 18, which maps to T2_18 in SetIDsForMissions with fifteen levels, so index 4
-					// does not match that count.
-					if(i==19)
+					// Only the five-level category (19) ends at index 4; every category before
+					// it, 18 (T2_18) included, has fifteen levels and ends at index 14.
+					if(i - 1 == 19)
 						index=4;
 					else
 						index=14;

@@ -796,6 +796,7 @@ public class ScriptHandler : MonoBehaviour
 	public void ShowRoomNotFoundPopup(string errorText)
 	{
 		this.roonNotFoundErrorText.text = errorText;
+		CONTROLLER.tempCurrentPage = CONTROLLER.CurrentPage;
 		NGUITools.SetActive(this.roomNotFoundError, true);
 	}
 
@@ -944,7 +945,6 @@ public class ScriptHandler : MonoBehaviour
 
 	public void ShowStoreGameUpdate()
 	{
-		CONTROLLER.tempCurrentPage = CONTROLLER.CurrentPage;
 		CONTROLLER.CurrentPage = string.Empty;
 		Application.OpenURL(AppUpdate.AppUpdateUri);
 		this.HideGameUpdatePopup();

@@ -208,6 +208,8 @@ public class CustomisationTests
 		Assert.Same(AssetManager.assetDock.icons_M[0][4], Player.FindActive("hm_4").GetComponentInChildren<UITexture>().mainTexture);
 		g.Player.Tap("Glasses");
 		Assert.Same(AssetManager.assetDock.icons_M[3][1], Player.FindActive("gm_2").GetComponentInChildren<UITexture>().mainTexture);
+		g.Player.Tap("WarPaint");
+		Assert.Same(AssetManager.assetDock.icons_M[2][0], Player.FindActive("fm_0").GetComponentInChildren<UITexture>().mainTexture);
 		g.Player.Tap("Button-UpperBody");
 		Assert.Same(AssetManager.assetDock.icons_M[5][2], Player.FindActive("jm_2").GetComponentInChildren<UITexture>().mainTexture);
 		g.Player.Tap("Armour");

@@ -90,11 +90,13 @@ public class GroundTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Scoreboard.instance._ScoreHandler_Missions.activeSelf);
 
+		g.Balls("W");
 		g.Player.Tap("Pause");
 		g.Player.Tap("Restart");
 		Assert.Equal("QuitRestartConfirm", CONTROLLER.CurrentPage);
 		g.Player.Tap("Cancel");
 		Assert.Equal("gamepausepage", CONTROLLER.CurrentPage);
+		Assert.Equal(1, CONTROLLER.currentMatchWickets);
 		GameModel before = GameModel.instance;
 		CONTROLLER.currentMatchScores = 7;
 		g.Player.Tap("Restart");
@@ -256,20 +258,26 @@ public class GroundTests
 		g.Player.Wait(1f);
 		Assert.Equal("36", ScriptHandler.Instance.mainMenu.Coins.text);
 
-		// Three new stars the first time, none on a repeat.
-		for (int i = 0; i < 2; i++)
+		// Three new stars the first time; none on a one-star replay, nor on three stars after it.
+		string[][] plays = { new[] { "6", "4" }, new[] { "W", "W", "6", "4" }, new[] { "6", "4" } };
+		foreach (string[] balls in plays)
 		{
 			g.Player.Tap("MissionsMode");
 			g.Player.Tap("ContinueWithoutSignIn");
 			g.Player.Tap("Element_1");
 			g.Player.Tap("Level_1");
 			g.Player.Wait(1f);
-			g.Balls("6", "4");
+			g.Balls(balls);
 			g.Player.Tap("Home");
 			g.Player.Wait(1f);
 			Assert.Equal("1,536", ScriptHandler.Instance.mainMenu.Coins.text);
 			Assert.Equal(1536, PlayerPrefs.GetInt("EarnedCoins"));
 		}
+		// The best stays saved.
+		g.Restart();
+		g.Player.Tap("MissionsMode");
+		g.Player.Tap("ContinueWithoutSignIn");
+		Assert.Equal("3/45", ScriptHandler.Instance.missionsMode.mmCatScript[0].starsTxt.text);
 	}
 
 	[Fact]

@@ -64,7 +64,7 @@ public class MissionsTests
 	}
 
 	[Fact]
-	public void TheLastCategoryOpensByTheFifthLevelBeforeIt()
+	public void TheLastCategoryOpensByTheLastLevelBeforeIt()
 	{
 		using TestGame g = SignedIn();
 		MissionClass.CurrentServerMissionCount = 20;
@@ -72,9 +72,13 @@ public class MissionsTests
 		Stars(18, 5, 1);
 		Stars(17, 15, 1);
 		g.Player.Tap("MissionsMode");
-		Assert.Equal("play", Category(19).buttonIcon.spriteName);
+		Assert.Equal("LOCK", Category(19).buttonIcon.spriteName);
 		Assert.Equal("play", Category(18).buttonIcon.spriteName);
 		Assert.Equal("LOCK", Category(17).buttonIcon.spriteName);
+		g.Player.Tap("MissionsBack");
+		Stars(18, 15, 1);
+		g.Player.Tap("MissionsMode");
+		Assert.Equal("play", Category(19).buttonIcon.spriteName);
 	}
 
 	[Fact]

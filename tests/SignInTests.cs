@@ -115,10 +115,15 @@ public class SignInTests
 	[Fact]
 	public void ANewerVersionOpensTheUpdatePopupWhoseButtonOpensTheAddress()
 	{
-		using TestGame g = TestGame.Start(o => { o.latestVersion = 99; o.updateUrl = "market://details?id=game"; });
+		using TestGame g = TestGame.Start(o => { o.latestVersion = 99; o.minVersion = 99; o.updateUrl = "market://details?id=game"; });
 		Assert.True(ScriptHandler.Instance.gameUpdatePopup.activeSelf);
 		g.Player.Tap("UpdateNow");
 		Assert.Contains(Engine.Log, l => l.Contains("market://details?id=game"));
 		Assert.False(ScriptHandler.Instance.gameUpdatePopup.activeSelf);
+		// Too old to play: the leaderboard asks for the update, and closing it returns to the menu.
+		g.Player.Tap("GenderOK");
+		g.Player.Tap("Leaderboard");
+		g.Player.Tap("UpdateNow");
+		Assert.Equal("mainmenupage", CONTROLLER.CurrentPage);
 	}
 }
