@@ -137,8 +137,8 @@ public class GamePauseScreen : MonoBehaviour
 
 	public void ShowPauseMenu()
 	{
-		// -2 is SleepTimeout.SystemSetting, so the device may sleep while paused.
-		Screen.sleepTimeout = -2;
+		// The device may sleep while paused.
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		CONTROLLER.CurrentPage = "gamepausepage";
 		this.Hide(false);
 	}

@@ -14,15 +14,15 @@ public partial class GroundController : MonoBehaviour {
 	/// </summary>
 	public static bool ballOnboundaryLine = false;
 	/// <summary>
-	/// Multiplying degrees by this gives radians: 90 * 0.017453292 ≈ 1.5708. It keeps the same
-	/// ratio as Mathf.Deg2Rad, but it is an instance field rather than a constant.
+	/// Multiplying degrees by this gives radians: 90 * DEG2RAD ≈ 1.5708. It holds Mathf.Deg2Rad in
+	/// an instance field rather than a constant.
 	/// </summary>
-	private float DEG2RAD = 0.017453292f; //(π / 180.0f);
+	private float DEG2RAD = Mathf.Deg2Rad;
 	/// <summary>
-	/// This is the reverse of DEG2RAD: 1.5708 * 57.295776 ≈ 90. The two values must stay
+	/// This is the reverse of DEG2RAD: 1.5708 * RAD2DEG ≈ 90. The two values must stay
 	/// reciprocals, or a converted angle will drift when converted back.
 	/// </summary>
-	private float RAD2DEG = 57.295776f; //(180.0f / π);
+	private float RAD2DEG = Mathf.Rad2Deg;
 
 	private GameObject ball;
 	private TrailRenderer ballTrail;

@@ -85,8 +85,7 @@ public class MainMenu : MonoBehaviour
         if (isTrue == true)
         {
 
-            // -2 is Unity's SleepTimeout.SystemSetting value.
-            Screen.sleepTimeout = -2;
+            Screen.sleepTimeout = SleepTimeout.SystemSetting;
             StartCoroutine(ScriptHandler.Instance.CheckOnlineSyncing());
         }
         SetUsername();

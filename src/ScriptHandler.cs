@@ -56,8 +56,8 @@ public class ScriptHandler : MonoBehaviour
 		{
 			this.BlockCustomisation(false);
 		}
-		// -2 equals SleepTimeout.SystemSetting, so the device's own screen-sleep setting applies.
-		Screen.sleepTimeout = -2;
+		// The device's own screen-sleep setting applies.
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 	}
 
 	public IEnumerator CheckOnlineSyncing()
