@@ -767,7 +767,7 @@ public class CustomisationUI : MonoBehaviour
 				// loads geo_Headgear_0.
 				string hPath = "HGear/geo_Headgear_" + (m_helmet - 1);
 				
-				GameObject helGO = Instantiate(Resources.Load(hPath) as GameObject) as GameObject;
+				GameObject helGO = Instantiate(Resources.Load(hPath) as GameObject);
 				SetLayerRecursively(helGO, 18);
 				
 				hMat.mainTexture = AssetManager.assetDock.GetAssetFromDock(10, false, m_helmet - 1);
@@ -786,7 +786,7 @@ public class CustomisationUI : MonoBehaviour
 				// hair indices at 0.
 				string hPath = "Hairs/Male/Hair " + (m_hair + 1);
 				
-				GameObject hairGO = Instantiate(Resources.Load(hPath) as GameObject) as GameObject;
+				GameObject hairGO = Instantiate(Resources.Load(hPath) as GameObject);
 				maleMat[3].mainTexture = AssetManager.assetDock.GetAssetFromDock(2, false, m_hair);
 				
 				SetLayerRecursively(hairGO, 18);
@@ -833,7 +833,7 @@ public class CustomisationUI : MonoBehaviour
 			if(f_helmet > 0){
 				string hPath = "HGear/geo_Headgear_" + (f_helmet - 1);
 				
-				GameObject helGO = Instantiate(Resources.Load(hPath) as GameObject) as GameObject;
+				GameObject helGO = Instantiate(Resources.Load(hPath) as GameObject);
 				SetLayerRecursively(helGO, 18);
 				
 				hMat.mainTexture = AssetManager.assetDock.GetAssetFromDock(10, false, f_helmet - 1);
@@ -849,7 +849,7 @@ public class CustomisationUI : MonoBehaviour
 			else{
 				string hPath = "Hairs/Female/Hair " + (f_hair + 1);
 				
-				GameObject hairGO = Instantiate(Resources.Load(hPath) as GameObject) as GameObject;
+				GameObject hairGO = Instantiate(Resources.Load(hPath) as GameObject);
 				femaleMat[3].mainTexture = AssetManager.assetDock.GetAssetFromDock(3, false, f_hair);
 				
 				SetLayerRecursively(hairGO, 18);

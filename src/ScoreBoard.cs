@@ -108,10 +108,6 @@ public class Scoreboard : MonoBehaviour
 
     private float[] yPos = new float[] { -59.24708f, -133.2471f, -207.2471f, -281.2471f, -355.2471f };
 
-    public Scoreboard()
-    {
-    }
-
     public bool ReturnWaitState()
     {
         return this.WaitForOthersPanel.activeSelf;
@@ -476,7 +472,7 @@ public class Scoreboard : MonoBehaviour
             Camera characterCam = this._UICharacterCamera.GetComponent<Camera>();
             // Portrait: viewport starts at scaleRatio/2 with height scaleRatio. Example: 0.5
             // covers 0.25 to 0.75 of the screen height.
-            if ((float)Screen.height > (float)Screen.width)
+            if (Screen.height > Screen.width)
             {
                 characterCam.rect = new Rect(0f, ResolutionEventScript.scaleRatio / 2f, 1f, ResolutionEventScript.scaleRatio);
             }
