@@ -230,7 +230,7 @@ public class MissionsMode : MonoBehaviour {
 	}
 	public void ShowMonthCategories(bool isTrue, int catNo)
     {
-        if (isTrue.Equals(false))            //For Level Screen
+        if (!isTrue)            //For Level Screen
         {
 			// Resetting iDS means an out-of-range catNo shows no level buttons.
 			iDS= new string[0];

@@ -152,26 +152,22 @@ public class ScriptHandler : MonoBehaviour
 		else if (name == "RateAndShare")
 		{
 			CONTROLLER.canPressBackBtn = true;
-			GameObject tempGO = NGUITools.AddChild(this.UiRoot, this.RateReviewPrefab);
-			this.randRScript = tempGO.GetComponent<RateAndReview>();
+			this.randRScript = NGUITools.AddChild(this.UiRoot, this.RateReviewPrefab).GetComponent<RateAndReview>();
 		}
 		else if (name == "About")
 		{
 			CONTROLLER.canPressBackBtn = true;
-			GameObject tempGO2 = NGUITools.AddChild(this.UiRoot, this.AboutPrefab);
-			this.aboutScript = tempGO2.GetComponent<About>();
+			this.aboutScript = NGUITools.AddChild(this.UiRoot, this.AboutPrefab).GetComponent<About>();
 		}
 		else if (name == "Settings")
 		{
 			CONTROLLER.canPressBackBtn = true;
-			GameObject tempGO3 = NGUITools.AddChild(this.UiRoot, this.SettingsPrefab);
-			this.settingScript = tempGO3.GetComponent<Settings>();
+			this.settingScript = NGUITools.AddChild(this.UiRoot, this.SettingsPrefab).GetComponent<Settings>();
 		}
 		else if (name == "Help")
 		{
 			CONTROLLER.canPressBackBtn = true;
-			GameObject tempGO4 = NGUITools.AddChild(this.UiRoot, this.HelpPrefab);
-			this.helpScript = tempGO4.GetComponent<Help>();
+			this.helpScript = NGUITools.AddChild(this.UiRoot, this.HelpPrefab).GetComponent<Help>();
 		}
 		else if (name == "fblike")
 		{
@@ -227,7 +223,7 @@ public class ScriptHandler : MonoBehaviour
 			Debug.Log("Greedy_01 Clicked");
 			GreedyGameAgent.Instance.showEngagementWindow("YOUR_GREEDY_FLOAT_UNIT_ID");
 		}
-		else if (!(name == "Greedy_02"))
+		else if (name != "Greedy_02")
 		{
 			if (name == "Customisation")
 			{
@@ -264,8 +260,7 @@ public class ScriptHandler : MonoBehaviour
 		if (NetworkManager.Instance.IsNetworkConnected)
 		{
 			this.HideLoadingScreen();
-			GameObject tempGO = NGUITools.AddChild(this.UiRoot, this.StorePrefab);
-			this.storeScript = tempGO.GetComponent<Store>();
+			this.storeScript = NGUITools.AddChild(this.UiRoot, this.StorePrefab).GetComponent<Store>();
 		}
 		else
 		{
