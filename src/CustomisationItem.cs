@@ -23,7 +23,7 @@ public class CustomisationItem : MonoBehaviour
         "Yellow",
         "Green"
     };
-    private string[] name;
+    private string[] nameParts;
 
     private bool toggleUpdate;
 
@@ -33,10 +33,9 @@ public class CustomisationItem : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        string namee = gameObject.name;
-        // For "fm_4" this gives ["fm", "4"]. A name with no underscore leaves name[1] missing, and
-        // the later name[1] reads will throw.
-        name = namee.Split('_');
+        // For "fm_4" this gives ["fm", "4"]. A name with no underscore leaves nameParts[1] missing,
+        // and the later nameParts[1] reads will throw.
+        nameParts = gameObject.name.Split('_');
 
 		thisToggle = gameObject.GetComponent<UIToggle>();
 		thisToggle.value = false;
@@ -86,7 +85,7 @@ public class CustomisationItem : MonoBehaviour
         // Every case except padm and padf follows the same pattern, differing only in the JSON key
         // and the Customisation_Units array. A new category needs a matching case in
         // SetToggledItem as well.
-        switch (name[0])
+        switch (nameParts[0])
         {
             case "fm":
                 // If the index file is absent, the whole case is skipped. The name, count text,
@@ -102,17 +101,16 @@ public class CustomisationItem : MonoBehaviour
                     // The display name is looked up under index, then the category key, then the
                     // item index as a string, so the file's keys must match the suffix of the
                     // GameObject name exactly.
-                    var jEnem = nodes["index"]["fm"][name[1]].Value;
-                    nameLabel.text = jEnem;
+                    nameLabel.text = nodes["index"]["fm"][nameParts[1]].Value;
 
                     // Item "0" is the default and never needs unlocking. Every other index shows
                     // progress toward 25.
-                    if (name[1] != "0")
+                    if (nameParts[1] != "0")
                     {
                         // Customisation_Units arrays have no slot for item 0, so item n reads slot
                         // n - 1. For example, "fm_3" reads fm[2]. If that holds "12", the label
                         // shows "12/25".
-                        countLabel.text = "" + Customisation_Units.fm[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.fm[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         // The toggle starts out locked, and only reaching the threshold below
                         // re-enables it. A disabled UIToggle ignores clicks, so the player cannot
                         // pick an item still in progress.
@@ -121,7 +119,7 @@ public class CustomisationItem : MonoBehaviour
                         // not a whole number throws FormatException and stops the rest of
                         // SetValues, including SetToggledItem. A count of 25 or more, such as 30,
                         // unlocks the item.
-                        if (int.Parse(Customisation_Units.fm[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.fm[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             // Once unlocked, the progress text is blanked instead of showing
@@ -151,13 +149,12 @@ public class CustomisationItem : MonoBehaviour
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
 
-                    var jEnem = nodes["index"]["ff"][name[1]].Value;
-                    nameLabel.text = jEnem;
-                    if (name[1] != "0")
+                    nameLabel.text = nodes["index"]["ff"][nameParts[1]].Value;
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.ff[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.ff[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.ff[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.ff[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -182,13 +179,12 @@ public class CustomisationItem : MonoBehaviour
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
 
-                    var jEnem = nodes["index"]["hm"][name[1]].Value;
-                    nameLabel.text = jEnem;
-                    if (name[1] != "0")
+                    nameLabel.text = nodes["index"]["hm"][nameParts[1]].Value;
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.hm[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.hm[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.hm[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.hm[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -211,13 +207,12 @@ public class CustomisationItem : MonoBehaviour
                 {
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
-                    var jEnem = nodes["index"]["hf"][name[1]].Value;
-                    nameLabel.text = jEnem;
-                    if (name[1] != "0")
+                    nameLabel.text = nodes["index"]["hf"][nameParts[1]].Value;
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.hf[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.hf[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.hf[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.hf[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -241,13 +236,12 @@ public class CustomisationItem : MonoBehaviour
                 {
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
-                    var jEnem = nodes["index"]["jm"][name[1]].Value;
-                    nameLabel.text = jEnem;
-                    if (name[1] != "0")
+                    nameLabel.text = nodes["index"]["jm"][nameParts[1]].Value;
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.jm[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.jm[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.jm[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.jm[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -271,14 +265,13 @@ public class CustomisationItem : MonoBehaviour
                 {
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
-                    var jEnem = nodes["index"]["jf"][name[1]].Value;
-                    nameLabel.text = jEnem;
+                    nameLabel.text = nodes["index"]["jf"][nameParts[1]].Value;
 
-                    if (name[1] != "0")
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.jf[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.jf[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.jf[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.jf[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -302,13 +295,12 @@ public class CustomisationItem : MonoBehaviour
                 {
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
-                    var jEnem = nodes["index"]["pm"][name[1]].Value;
-                    nameLabel.text = jEnem;
-                    if (name[1] != "0")
+                    nameLabel.text = nodes["index"]["pm"][nameParts[1]].Value;
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.pm[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.pm[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.pm[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.pm[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -332,14 +324,13 @@ public class CustomisationItem : MonoBehaviour
                 {
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
-                    var jEnem = nodes["index"]["pf"][name[1]].Value;
-                    nameLabel.text = jEnem;
+                    nameLabel.text = nodes["index"]["pf"][nameParts[1]].Value;
 
-                    if (name[1] != "0")
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.pf[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.pf[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.pf[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.pf[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -363,13 +354,12 @@ public class CustomisationItem : MonoBehaviour
                 {
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
-                    var jEnem = nodes["index"]["sm"][name[1]].Value;
-                    nameLabel.text = jEnem;
-                    if (name[1] != "0")
+                    nameLabel.text = nodes["index"]["sm"][nameParts[1]].Value;
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.sm[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.sm[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.sm[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.sm[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -393,14 +383,13 @@ public class CustomisationItem : MonoBehaviour
                 {
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
-                    var jEnem = nodes["index"]["sf"][name[1]].Value;
-                    nameLabel.text = jEnem;
+                    nameLabel.text = nodes["index"]["sf"][nameParts[1]].Value;
 
-                    if (name[1] != "0")
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.sf[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.sf[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.sf[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.sf[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -424,13 +413,12 @@ public class CustomisationItem : MonoBehaviour
                 {
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
-                    var jEnem = nodes["index"]["hgm"][name[1]].Value;
-                    nameLabel.text = jEnem;
-                    if (name[1] != "0")
+                    nameLabel.text = nodes["index"]["hgm"][nameParts[1]].Value;
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.hgm[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.hgm[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.hgm[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.hgm[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -454,14 +442,13 @@ public class CustomisationItem : MonoBehaviour
                 {
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
-                    var jEnem = nodes["index"]["hgf"][name[1]].Value;
-                    nameLabel.text = jEnem;
+                    nameLabel.text = nodes["index"]["hgf"][nameParts[1]].Value;
 
-                    if (name[1] != "0")
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.hgf[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.hgf[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.hgf[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.hgf[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -486,13 +473,12 @@ public class CustomisationItem : MonoBehaviour
                 {
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
-                    var jEnem = nodes["index"]["gm"][name[1]].Value;
-                    nameLabel.text = jEnem;
-                    if (name[1] != "0")
+                    nameLabel.text = nodes["index"]["gm"][nameParts[1]].Value;
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.gm[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.gm[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.gm[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.gm[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -516,14 +502,13 @@ public class CustomisationItem : MonoBehaviour
                 {
                     string fileData = File.ReadAllText(Application.persistentDataPath + "/nameindex.dll");
                     JSONNode nodes = JSONNode.Parse(fileData);
-                    var jEnem = nodes["index"]["gf"][name[1]].Value;
-                    nameLabel.text = jEnem;
+                    nameLabel.text = nodes["index"]["gf"][nameParts[1]].Value;
 
-                    if (name[1] != "0")
+                    if (nameParts[1] != "0")
                     {
-                        countLabel.text = "" + Customisation_Units.gf[int.Parse(name[1]) - 1] + "/" + 25;
+                        countLabel.text = "" + Customisation_Units.gf[int.Parse(nameParts[1]) - 1] + "/" + 25;
                         thisToggle.enabled = false;
-                        if (int.Parse(Customisation_Units.gf[int.Parse(name[1]) - 1]) >= 25)
+                        if (int.Parse(Customisation_Units.gf[int.Parse(nameParts[1]) - 1]) >= 25)
                         {
                             NGUITools.SetActive(lockObject, false);
                             countLabel.text = "";
@@ -543,17 +528,17 @@ public class CustomisationItem : MonoBehaviour
                 break;
 
             // Pad colours are never locked and read no file. The index goes straight into
-            // colorNames without the minus one, so name[1] must be between 0 and 5. For example,
+            // colorNames without the minus one, so nameParts[1] must be between 0 and 5. For example,
             // "padm_3" shows colorNames[3]. An index past 5 throws IndexOutOfRangeException.
             case "padm":
-                nameLabel.text = "" + colorNames[int.Parse(name[1])];
+                nameLabel.text = "" + colorNames[int.Parse(nameParts[1])];
                 countLabel.text = "";
                 NGUITools.SetActive(lockObject, false);
                 thisToggle.enabled = true;
                 break;
 
             case "padf":
-                nameLabel.text = "" + colorNames[int.Parse(name[1])];
+                nameLabel.text = "" + colorNames[int.Parse(nameParts[1])];
                 countLabel.text = "";
                 NGUITools.SetActive(lockObject, false);
                 thisToggle.enabled = true;
@@ -572,59 +557,59 @@ public class CustomisationItem : MonoBehaviour
     {
         // The keys here must match those in SetValues. A name whose prefix has no case here is
         // left unselected, but ValueChanged still runs.
-        switch (name[0])
+        switch (nameParts[0])
         {
             case "fm":
                 // For example, "fm_2" is marked selected when m_headVal is 2.
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.m_headVal)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.m_headVal)
                 {
                     thisToggle.value = true;
                 }
                 break;
 
             case "ff":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.f_headVal)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.f_headVal)
                 {
                     thisToggle.value = true;
                 }
                 break;
             case "hm":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.m_hair)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.m_hair)
                 {
                     thisToggle.value = true;
                 }
                 break;
 
             case "hf":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.f_hair)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.f_hair)
                 {
                     thisToggle.value = true;
                 }
                 break;
 
             case "jm":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.m_jerseyVal)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.m_jerseyVal)
                 {
                     thisToggle.value = true;
                 }
                 break;
 
             case "jf":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.f_jerseyVal)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.f_jerseyVal)
                 {
                     thisToggle.value = true;
                 }
                 break;
 
             case "pm":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.m_pantVal)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.m_pantVal)
                 {
                     thisToggle.value = true;
                 }
                 break;
 
             case "pf":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.f_pantVal)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.f_pantVal)
                 {
                     thisToggle.value = true;
                 }
@@ -632,42 +617,42 @@ public class CustomisationItem : MonoBehaviour
             case "sm":
                 // The sm and sf items compare against the m_sPad and f_sPad fields, not against
                 // the pad swatch fields used by padm and padf.
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.m_sPad)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.m_sPad)
                 {
                     thisToggle.value = true;
                 }
                 break;
 
             case "sf":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.f_sPad)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.f_sPad)
                 {
                     thisToggle.value = true;
                 }
                 break;
 
             case "hgm":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.m_helmet)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.m_helmet)
                 {
                     thisToggle.value = true;
                 }
                 break;
 
             case "hgf":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.f_helmet)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.f_helmet)
                 {
                     thisToggle.value = true;
                 }
                 break;
 
             case "gm":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.m_glass)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.m_glass)
                 {
                     thisToggle.value = true;
                 }
                 break;
 
             case "gf":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.f_glass)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.f_glass)
                 {
                     thisToggle.value = true;
                 }
@@ -676,14 +661,14 @@ public class CustomisationItem : MonoBehaviour
             case "padm":
                 // The pad colour swatches are matched against m_padsSwatch and f_padsSwatch, using
                 // the same 0 to 5 index that picks the name from colorNames.
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.m_padsSwatch)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.m_padsSwatch)
                 {
                     thisToggle.value = true;
                 }
                 break;
 
             case "padf":
-                if (int.Parse(name[1]) == ScriptHandler.Instance.customisationPage.f_padsSwatch)
+                if (int.Parse(nameParts[1]) == ScriptHandler.Instance.customisationPage.f_padsSwatch)
                 {
                     thisToggle.value = true;
                 }
