@@ -360,16 +360,8 @@ public class Scoreboard : MonoBehaviour
                         // Only the first matching row defines the share text.
                         if (shareDefined == 0)
                         {
-                            this.contentToShare = string.Concat(new object[]
-                            {
-                                UserProfile.PlayerName,
-                                " came ",
-                                this.rnk[i],
-                                this.multiplayerPosSuperTxt.text,
-                                " in Bat Attack Cricket - ",
-                                this.plyrCount + 1,
-                                " player Multiplayer match."
-                            });
+                            this.contentToShare = UserProfile.PlayerName + " came " + this.rnk[i] + this.multiplayerPosSuperTxt.text
+                                + " in Bat Attack Cricket - " + (this.plyrCount + 1) + " player Multiplayer match.";
                         }
                         shareDefined = 1;
                     }
@@ -377,16 +369,8 @@ public class Scoreboard : MonoBehaviour
                     {
                         if (shareDefined == 0)
                         {
-                            this.contentToShare = string.Concat(new object[]
-                            {
-                                UserProfile.PlayerName,
-                                " came ",
-                                this.rnk[i],
-                                this.multiplayerPosSuperTxt.text,
-                                " in Bat Attack Cricket - ",
-                                this.plyrCount,
-                                " player Multiplayer match."
-                            });
+                            this.contentToShare = UserProfile.PlayerName + " came " + this.rnk[i] + this.multiplayerPosSuperTxt.text
+                                + " in Bat Attack Cricket - " + this.plyrCount + " player Multiplayer match.";
                         }
                         shareDefined = 1;
                     }
@@ -408,14 +392,7 @@ public class Scoreboard : MonoBehaviour
         // incrementing it keeps it from showing again this session.
         if (UserProfile.MultiplayerMatchCountInThisSession == 1)
         {
-            this.multiplayerEarnings.text = string.Concat(new object[]
-            {
-                "YOU EARNED ",
-                earnings,
-                " COINS\nBONUS EARNED ",
-                earnings,
-                " COINS"
-            });
+            this.multiplayerEarnings.text = "YOU EARNED " + earnings + " COINS\nBONUS EARNED " + earnings + " COINS";
             UserProfile.MultiplayerMatchCountInThisSession++;
             PlayerPrefsManager.SaveMultiplayerCount();
         }
@@ -438,31 +415,14 @@ public class Scoreboard : MonoBehaviour
         string shareBody = this.contentToShare + " You can download Bat Attack Cricket from http://download.example/game";
         Debug.Log("Shared :: " + shareBody);
         AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
-        AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent", new object[0]);
-        intent.Call<AndroidJavaObject>("setAction", new object[]
-        {
-            intentClass.GetStatic<string>("ACTION_SEND")
-        });
-        intent.Call<AndroidJavaObject>("setType", new object[]
-        {
-            "text/plain"
-        });
-        intent.Call<AndroidJavaObject>("putExtra", new object[]
-        {
-            intentClass.GetStatic<string>("EXTRA_SUBJECT"),
-            subject
-        });
-        intent.Call<AndroidJavaObject>("putExtra", new object[]
-        {
-            intentClass.GetStatic<string>("EXTRA_TEXT"),
-            shareBody
-        });
+        AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent");
+        intent.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+        intent.Call<AndroidJavaObject>("setType", "text/plain");
+        intent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
+        intent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), shareBody);
         AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-        currentActivity.Call("startActivity", new object[]
-        {
-            intent
-        });
+        currentActivity.Call("startActivity", intent);
     }
 
     public void SetResChangeEvent(Vector2 vecT)
