@@ -66,8 +66,8 @@ public class WatchVideoScript : MonoBehaviour
 
 		if (Advertisement.IsReady("rewardedVideoZone"))
 		{
-			var options1 = new ShowOptions { resultCallback = HandleShowResult };
-			Advertisement.Show("rewardedVideoZone", options1);
+			var options = new ShowOptions { resultCallback = HandleShowResult };
+			Advertisement.Show("rewardedVideoZone", options);
 		}
 		else
 		{
