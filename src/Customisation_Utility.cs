@@ -16,8 +16,8 @@ public class CustomVersion
 /// </summary>
 public class Customisation_Units
 {
-	public static string[] fm;//  <= File Map
-	public static string[] ff;//  <= File Map
+	public static string[] fm;//  <= Face Map MALE
+	public static string[] ff;//  <= Face Map FEMALE
 	
 	public static string[] hm;//  <= Head Map MALE
 	public static string[] hf;//  <= Head Map FEMALE
